@@ -13,11 +13,11 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 public class SystemAPI
 {
 		[DllImport ("Ole32.DLL")]
-		public static extern int CreateObjrefMoniker( IntPtr piUnknown, [Out] out System.Runtime.InteropServices.UCOMIMoniker piMoniker );
+		public static extern int CreateObjrefMoniker( IntPtr piUnknown, [Out] out System.Runtime.InteropServices.ComTypes.IMoniker piMoniker );
 
 		
 		[DllImport ("Ole32.DLL")]
-		public static extern int CreateBindCtx( int reserved, [Out] out System.Runtime.InteropServices.UCOMIBindCtx piBindCtx );
+		public static extern int CreateBindCtx( int reserved, [Out] out System.Runtime.InteropServices.ComTypes.IBindCtx piBindCtx );
 		
 		
 		[DllImport ("oleaut32.DLL")]

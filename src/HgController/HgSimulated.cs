@@ -132,7 +132,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 _session.Close();
         }
 
-        public override N5101AResource CurrentN5101A
+        public N5101AResource CurrentN5101A
         {
             get { return null; }
             set
@@ -142,26 +142,26 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             }
         }
 
-        public override string GetHgBarCode()
+        public string GetHgBarCode()
         {
             return null;
         }
 
-        public override void GetCpriInfo(out string barcode, out string serialNum, out string version)
+        public void GetCpriInfo(out string barcode, out string serialNum, out string version)
         {
             barcode="N/A";
             serialNum="N/A";
             version="N/A";
         }
 
-        public override int AllocBuffer(int size, out int offset, out  StreamingBuffer b)
+        public int AllocBuffer(int size, out int offset, out  StreamingBuffer b)
         {
             offset = 0;
             b = null;
             return 0;
         }
 
-        public override void AllocBuffer(int size, out StreamingBuffer b)
+        public void AllocBuffer(int size, out StreamingBuffer b)
         {
             b = null;
             if (_simulatedDataAvail)
@@ -176,27 +176,27 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             return true;
         }
 
-        public override void Dispose()
+        public void Dispose()
         {
         }
 
-        public override bool ResetGasket()
-        {
-            return true;
-        }
-
-        public override bool ResetSandbox()
+        public bool ResetGasket()
         {
             return true;
         }
 
-
-        public override bool InitializeBoard()
+        public bool ResetSandbox()
         {
             return true;
         }
 
-        public override uint DRAMSize64
+
+        public bool InitializeBoard()
+        {
+            return true;
+        }
+
+        public uint DRAMSize64
         {
             get { return (uint)1024 * 1024 * 256; }
             set { }
@@ -208,12 +208,12 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             return _simulatedDataAvail;
         }
 
-        public override void PrepareDirectStreamToRam(long Length)
+        public void PrepareDirectStreamToRam(long Length)
         {
             _captureSize = Length;
         }
 
-        public override bool EnableCaptureSource
+        public bool EnableCaptureSource
         {
             set
             {
@@ -228,184 +228,184 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         }
 
 
-        public override bool FIFODataAvail
+        public bool FIFODataAvail
         {
             get { return true; }
         }
 
-        public override ulong ValidSamplesBeforeOverflow
+        public ulong ValidSamplesBeforeOverflow
         {
             get { return 0; }
         }
 
-        public override ulong PlaybackNumberOfSamples
+        public ulong PlaybackNumberOfSamples
         {
             get { return 0; }
             set { }
         }
 
-        public override void ClearDram()
+        public void ClearDram()
         {
         }
 
-        public override void SendDownlinkWaveformBlock(byte[] dataBlock)
+        public void SendDownlinkWaveformBlock(byte[] dataBlock)
         {
         }
 
-        public override void PreSendDownlinkWaveform(uint TotalByteLen)
+        public void PreSendDownlinkWaveform(uint TotalByteLen)
         {
         }
 
-        public override void PostSendDownlinkWaveform()
+        public void PostSendDownlinkWaveform()
         {
         }
 
-        public override void SetEndingPowerLevel()
+        public void SetEndingPowerLevel()
         {
         }
 
-        public override bool ZeroLastSample
+        public bool ZeroLastSample
         {
             get { return _zeroLastSample; }
             set { _zeroLastSample = value; }
         }
 
-        public override bool HWTriggerEnable
+        public bool HWTriggerEnable
         {
             get { return _hwTriggerEnable; }
             set { _hwTriggerEnable = value; }
         }
 
-        public override void StartPlayback()
+        public void StartPlayback()
         {
         }
 
-        public override void StopPlayback()
+        public void StopPlayback()
         {
         }
 
-        public override ulong Smb0Routing
+        public ulong Smb0Routing
         {
             get { return _Smb0Routing; }
             set { _Smb0Routing = value; }
         }
 
-        public override bool Smb0Polarity
+        public bool Smb0Polarity
         {
             get { return _Smb0Polarity; }
             set { _Smb0Polarity = value; }
         }
 
-        public override ulong Smb1Routing
+        public ulong Smb1Routing
         {
             get { return _Smb1Routing; }
             set { _Smb1Routing = value; }
         }
 
-        public override bool Smb1Polarity
+        public bool Smb1Polarity
         {
             get { return _Smb1Polarity; }
             set { _Smb1Polarity = value; }
         }
 
-        public override ulong Smb2Routing
+        public ulong Smb2Routing
         {
             get { return _Smb2Routing; }
             set { _Smb2Routing = value; }
         }
 
-        public override bool Smb2Polarity
+        public bool Smb2Polarity
         {
             get { return _Smb2Polarity; }
             set { _Smb2Polarity = value; }
         }
 
-        public override ushort SmbDirection
+        public ushort SmbDirection
         {
             get { return 0; }
             set { _SmbDirection = value; }
         }
 
 
-        public override IAsyncResult BeginCmDownlink(ref StreamingBuffer buf, int offset, int count)
+        public IAsyncResult BeginCmDownlink(ref StreamingBuffer buf, int offset, int count)
         {
             return null;
         }
 
-        public override void EndCmDownlink(IAsyncResult result)
+        public void EndCmDownlink(IAsyncResult result)
         {
         }
 
-        public override IAsyncResult BeginCmUplink(ref StreamingBuffer buf, int offset, int count)
+        public IAsyncResult BeginCmUplink(ref StreamingBuffer buf, int offset, int count)
         {
             return null;
         }
 
-        public override void CancelCmUplink(IAsyncResult iasr)
+        public void CancelCmUplink(IAsyncResult iasr)
         {
         }
 
-        public override void EndCmUplink(IAsyncResult result)
+        public void EndCmUplink(IAsyncResult result)
         {
         }
 
-        public override CmUplinkTriggerMode CmTriggerMode
+        public CmUplinkTriggerMode CmTriggerMode
         {
             get { return _cmUplinkTrigMode; }
             set { _cmUplinkTrigMode = value; }
         }
 
-        public override bool CmUplinkState
+        public bool CmUplinkState
         {
             get { return _cmUplinkState; }
             set { _cmUplinkState = value; }
         }
 
-        public override ushort CmUplinkTriggerPattern
+        public ushort CmUplinkTriggerPattern
         {
             get { return _cmUplinkPattern; }
             set { _cmUplinkPattern = value; }
         }
 
-        public override ulong CmUplinkSize
+        public ulong CmUplinkSize
         {
             get { return 0; }
             set { }
         }
 
-        public override void PreCmUplink(CmUplinkTriggerMode trigMode, ushort trigPattern)
+        public void PreCmUplink(CmUplinkTriggerMode trigMode, ushort trigPattern)
         {
         }
 
-        public override void PostCmUplink()
+        public void PostCmUplink()
         {
         }
 
-        public override void PreCmDownlink()
+        public void PreCmDownlink()
         {
         }
 
-        public override void PostCmDownlink()
+        public void PostCmDownlink()
         {
         }
-        public override void StartCmSend()
-        {
-        }
-
-        public override void StartCmCaptureOnly()
+        public void StartCmSend()
         {
         }
 
-        public override void ResetCm()
+        public void StartCmCaptureOnly()
         {
         }
-        public override ushort CmProtocolVersion
+
+        public void ResetCm()
+        {
+        }
+        public ushort CmProtocolVersion
         {
             get { return _cmProtocolVersion; }
             set { _cmProtocolVersion = value; }
         }
 
-        public override IAsyncResult BeginUplink(ref StreamingBuffer buf, int offset, int count)
+        public IAsyncResult BeginUplink(ref StreamingBuffer buf, int offset, int count)
         {
             if (_simulatedDataAvail)
             {
@@ -415,7 +415,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 return null;
         }
 
-        public override void EndUplink(IAsyncResult result)
+        public void EndUplink(IAsyncResult result)
         {
             if (_simulatedDataAvail)
             {
@@ -423,742 +423,742 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             }
         }
 
-        public override OverSamplingRatio OverSamplingRatio
+        public OverSamplingRatio OverSamplingRatio
         {
             get { return _osr; }
             set { _osr = value; }
         }
 
-        public override bool OverflowError
+        public bool OverflowError
         {
             get { return _overflowError; }
             set { _overflowError = value; }
         }
 
-        public override IAsyncResult BeginStatus()
+        public IAsyncResult BeginStatus()
         {
             return null;
         }
 
 
-        public override ulong EndStatus(IAsyncResult result)
+        public ulong EndStatus(IAsyncResult result)
         {
             return 0;
         }
 
 
-        public override PVD_Mask StreamOutput
+        public PVD_Mask StreamOutput
         {
             get { return PVD_Mask.Dormant; }
             set { }
         }
 
 
-        public override PVD_Mask StreamInput
+        public PVD_Mask StreamInput
         {
             get { return PVD_Mask.Dormant; }
             set { }
         }
 
-        public override PVD_Mask PvdControl
+        public PVD_Mask PvdControl
         {
             get { return PVD_Mask.Dormant; }
             set { }
         }
 
-        public override PVD_Mask AuxInControl
+        public PVD_Mask AuxInControl
         {
             get { return PVD_Mask.Dormant; }
             set { }
         }
 
-        public override PVD_Mask AuxOutControl
+        public PVD_Mask AuxOutControl
         {
             get { return PVD_Mask.Dormant; }
             set { }
         }
 
-        public override PVD_Mask SmbControl
+        public PVD_Mask SmbControl
         {
             get { return PVD_Mask.Dormant; }
             set { }
         }
 
-        public override ulong DemodSmbControl
+        public ulong DemodSmbControl
         {
             get { return _smbControl; }
             set { _smbControl = value; }
         }
 
 
-        public override ulong DemodGpioControl
+        public ulong DemodGpioControl
         {
             get { return _gpioControl; }
             set { _gpioControl = value; }
         }
 
-        public override void InitScramblingCode(ulong[] scrambingCode)
+        public void InitScramblingCode(ulong[] scrambingCode)
         {
         }
 
 
-        public override void InitPilotBits(ulong[] pilotBits)
+        public void InitPilotBits(ulong[] pilotBits)
         {
         }
 
-        public override void StartDemod()
+        public void StartDemod()
         {
         }
 
 
-        public override void StopDemod()
+        public void StopDemod()
         {
         }
-        public override byte IsDemodSync()
+        public byte IsDemodSync()
         {
             return 0x0;
         }
 
-        public override void DemodResetErrorReport()
+        public void DemodResetErrorReport()
         {
         }
 
-        public override void DemodResetPilotRawBER()
+        public void DemodResetPilotRawBER()
         {
         }
 
-        public override uint[] DemodPilotBer
+        public uint[] DemodPilotBer
         {
             get { return new uint[2] { 0, 0 }; }
         }
 
-        public override ulong DemodReg103L
+        public ulong DemodReg103L
         {
             get { return _demodReg103L; }
             set { _demodReg103L = value; }
         }
 
-        public override ulong DemodReg104L
+        public ulong DemodReg104L
         {
             get { return _demodReg104L; }
             set { _demodReg104L = value; }
         }
 
-        public override ulong DemodReg105L
+        public ulong DemodReg105L
         {
             get { return _demodReg105L; }
             set { _demodReg105L = value; }
         }
 
-        public override ulong DemodReg103H
+        public ulong DemodReg103H
         {
             get { return _demodReg103H; }
             set { _demodReg103H = value; }
         }
 
-        public override ulong DemodReg104H
+        public ulong DemodReg104H
         {
             get { return _demodReg104H; }
             set {  _demodReg104H = value; }
         }
 
-        public override ulong DemodReg105H
+        public ulong DemodReg105H
         {
             get { return _demodReg105H; }
             set { _demodReg105H = value; }
         }
 
-        public override DemodInput DemodInputSelect
+        public DemodInput DemodInputSelect
         {
             get { return DemodInput.Stream; }
             set { }
         }
 
-        public override DemodChannel DemodChannelSelect
+        public DemodChannel DemodChannelSelect
         {
             get { return _demodChannelSelect; }
             set { _demodChannelSelect = value; }
         }
 
-        public override DemodOsr DemodOsrSelect
+        public DemodOsr DemodOsrSelect
         {
             get { return _demodOsrSelect; }
             set { _demodOsrSelect = value; }
         }
 
-        public override DemodInputWidthEnum DemodInputWidth
+        public DemodInputWidthEnum DemodInputWidth
         {
             get { return _DemodInputWidth; }
             set { _DemodInputWidth = value; }
         }
 
-        public override DemodOutputWidthEnum DemodOutputWidth
+        public DemodOutputWidthEnum DemodOutputWidth
         {
             get { return DemodOutputWidthEnum.IQ32bits; }
         }
 
-        public override DemodCodeSelect DemodScrambleCodeSelect
+        public DemodCodeSelect DemodScrambleCodeSelect
         {
             get { return _DemodScrambleCodeSelect; }
             set { _DemodScrambleCodeSelect = value; }
         }
 
-        public override DemodCodeSelect DemodPilotBitSelect
+        public DemodCodeSelect DemodPilotBitSelect
         {
             get { return _DemodPilotBitSelect; }
             set { _DemodPilotBitSelect = value; }
         }
 
-        public override int DemodDataScaling
+        public int DemodDataScaling
         {
             get { return _DemodDataScaling; }
             set { _DemodDataScaling = value; }
         }
 
-        public override bool DemodDisableFractionalDelay
+        public bool DemodDisableFractionalDelay
         {
             get { return _DemodDisableFractionalDelay; }
             set { _DemodDisableFractionalDelay = value; }
         }
 
-        public override bool DemodDisablePhaseCompensation
+        public bool DemodDisablePhaseCompensation
         {
             get { return _DemodDisablePhaseCompensation; }
             set { _DemodDisablePhaseCompensation = value; }
         }
 
-        public override uint DemodOutputBufferSize
+        public uint DemodOutputBufferSize
         {
             get { return _DemodOutputBufferSize; }
             set { _DemodOutputBufferSize = value; }
         }
 
-        public override uint DemodFrameAccumulationForSync
+        public uint DemodFrameAccumulationForSync
         {
             get { return _DemodFrameAccumulationForSync; }
             set { _DemodFrameAccumulationForSync = value; }
         }
 
-        public override bool DemodExternalFrameTrigger
+        public bool DemodExternalFrameTrigger
         {
             get { return _DemodExternalFrameTrigger; }
             set { _DemodExternalFrameTrigger = value; }
         }
 
-        public override uint DemodOutputBufferStatusThreshold
+        public uint DemodOutputBufferStatusThreshold
         {
             get { return _DemodOutputBufferStatusThreshold; }
             set { _DemodOutputBufferStatusThreshold = value; }
         }
 
-        public override DemodTestSelect DemodTestMode
+        public DemodTestSelect DemodTestMode
         {
             get { return _DemodTestMode; }
             set { _DemodTestMode = value; }
         }
 
-        public override uint DemodTestModeData
+        public uint DemodTestModeData
         {
             get { return _DemodTestModeData; }
             set { _DemodTestModeData = value; }
         }
 
-        public override uint DemodInputReadAddr
+        public uint DemodInputReadAddr
         {
             get { return 0; }
         }
 
-        public override uint DemodInputWriteAddr
+        public uint DemodInputWriteAddr
         {
             get { return 0; }
         }
 
-        public override uint[] DemodOutputReadWriteAddr
+        public uint[] DemodOutputReadWriteAddr
         {
             get { return new uint[2] { 0, 0 }; }
         }
 
-        public override int DemodOutputBufferUsagePercentage
+        public int DemodOutputBufferUsagePercentage
         {
             get { return 0; }
         }
 
-        public override double DemodErrorReportPilotBer
+        public double DemodErrorReportPilotBer
         {
             get { return 0.0; }
         }
 
-        public override int DemodNumFramesReadyInput
+        public int DemodNumFramesReadyInput
         {
             get { return 0; }
         }
 
-        public override int DemodNumFramesReadyOutput
+        public int DemodNumFramesReadyOutput
         {
             get { return 0; }
         }
 
-        public override uint DemodAcquMaxLocation
+        public uint DemodAcquMaxLocation
         {
             get { return 0; }
         }
 
-        public override uint DemodAcquMaxValue
+        public uint DemodAcquMaxValue
         {
             get { return 0; }
         }
 
-        public override uint DemodDllRefIn
+        public uint DemodDllRefIn
         {
             get { return 0; }
         }
 
-        public override uint DemodDllGain
+        public uint DemodDllGain
         {
             get { return 0; }
         }
 
-        public override uint DemodDllTauFrac
+        public uint DemodDllTauFrac
         {
             get { return 0; }
         }
 
-        public override uint DemodDllTauInt
+        public uint DemodDllTauInt
         {
             get { return 0; }
         }
 
-        public override uint DemodError
+        public uint DemodError
         {
             get { return 0; }
         }
 
-        public override DemodResetEnum DemodReset
+        public DemodResetEnum DemodReset
         {
             set {}
         }
 
-        public override bool IsRec
+        public bool IsRec
         {
             get { return _isRec; }
             set { _isRec = value; }
         }
 
-        public override bool LinkReset
+        public bool LinkReset
         {
             get { return _linkReset; }
             set { _linkReset = value; }
         }
 
-        public override LinkSetupState LinkState
+        public LinkSetupState LinkState
         {
             get { return LinkSetupState.ResetState; }
         }
 
-        public override Rate LinkRate
+        public Rate LinkRate
         {
             get { return _linkRate; }
             set { _linkRate = value; }
         }
 
-        public override SfpModuleOption LinkSfp
+        public SfpModuleOption LinkSfp
         {
             get { return _sfpModule; }
             set { _sfpModule = value; }
         }
 
-        public override ushort LinkRxWidth
+        public ushort LinkRxWidth
         {
             get { return _linkWidth; }
             set { _linkWidth = value; }
         }
 
-        public override ushort RxStartPosition
+        public ushort RxStartPosition
         {
             get { return _startPosition; }
             set { _startPosition = value; }
         }
 
-        public override uint LinkTxBfn
+        public uint LinkTxBfn
         {
             get { return 0; }
         }
 
-        public override ushort LinkTxHfn
+        public ushort LinkTxHfn
         {
             get { return 0; }
         }
 
-        public override uint LinkRxBfn
+        public uint LinkRxBfn
         {
             get { return 0; }
         }
 
-        public override ushort LinkRxHfn
+        public ushort LinkRxHfn
         {
             get { return 0; }
         }
 
-        public override bool RequestReResetDL
+        public bool RequestReResetDL
         {
 
             set { }
         }
        
-        public override bool SdiAlarmDL
+        public bool SdiAlarmDL
         {
              set { }
         }
         
-        public override bool RaiAlarmDL
+        public bool RaiAlarmDL
         {
              set { }
         }
-        public override bool RequestReResetUL
+        public bool RequestReResetUL
         {
             get{ return false;}
         }
 
-        public override bool SdiAlarmUL
+        public bool SdiAlarmUL
         {
             get{ return false;}
         }
 
-        public override bool LosAlarm
+        public bool LosAlarm
         {
             get{ return false;}
         }
 
-        public override bool LofAlarm
+        public bool LofAlarm
         {
             get{ return false;}
         }
 
-        public override bool RaiAlarm
+        public bool RaiAlarm
         {
             get{ return false;}
         }
 
-        public override HdlcRate HdlcCurrentRate
+        public HdlcRate HdlcCurrentRate
         {
             get { return HdlcRate.NoHdlc; }
         }
 
-        public override HdlcRate HdlcMaxRate
+        public HdlcRate HdlcMaxRate
         {
             get { return _hdlcRate; }
             set { _hdlcRate = value; }
         }
 
-        public override IAsyncResult BeginBerDataAvail()
+        public IAsyncResult BeginBerDataAvail()
         {
             return null;
         }
 
 
-        public override ulong EndBerDataAvail(IAsyncResult iasr)
+        public ulong EndBerDataAvail(IAsyncResult iasr)
         {
             return 0;
         }
 
-        public override void LinkStatus()
+        public void LinkStatus()
         { }
 
-        public override void ClockSetup(Rate linkRate, SerdesType serdesType, ReferenceFrequencyOption referenceFrequency, InternalExternalType referenceFrequencySource, InternalExternalType referenceClockSource)
+        public void ClockSetup(Rate linkRate, SerdesType serdesType, ReferenceFrequencyOption referenceFrequency, InternalExternalType referenceFrequencySource, InternalExternalType referenceClockSource)
         {
         }
 
-        public override uint Sfp1Address
+        public uint Sfp1Address
         {
             get { return _sfp1Address; }
             set { _sfp1Address = value; }
         }
 
-        public override RateOption Sfp1Rate
+        public RateOption Sfp1Rate
         {
             get { return _sfp1Rate; }
             set { _sfp1Rate = value; }
         }
 
-        public override bool Sfp1Enable
+        public bool Sfp1Enable
         {
             get { return _sfp1Enable; }
             set { _sfp1Enable = value; }
         }
 
-        public override ushort Sfp1Data
+        public ushort Sfp1Data
         {
             get { return 0; }
         }
 
-        public override uint Sfp2Address
+        public uint Sfp2Address
         {
             get { return _sfp2Address; }
             set { _sfp2Address = value; }
         }
 
-        public override RateOption Sfp2Rate
+        public RateOption Sfp2Rate
         {
             get { return _sfp2Rate; }
             set { _sfp2Rate = value; }
         }
 
-        public override bool Sfp2Enable
+        public bool Sfp2Enable
         {
             get { return _sfp2Enable; }
             set { _sfp2Enable = value; }
         }
 
-        public override ushort Sfp2Data
+        public ushort Sfp2Data
         {
             get { return 0; }
         }
 
-        public override bool Sfp1Present
+        public bool Sfp1Present
         {
             get { return false; }
         }
 
-        public override bool Sfp1Los
+        public bool Sfp1Los
         {
             get { return false; }
         }
 
-        public override bool Sfp1TxFault
+        public bool Sfp1TxFault
         {
             get { return false; }
         }
 
-        public override bool Sfp2Present
+        public bool Sfp2Present
         {
             get { return false; }
         }
 
-        public override bool Sfp2Los
+        public bool Sfp2Los
         {
             get { return false; }
         }
 
-        public override bool Sfp2TxFault
+        public bool Sfp2TxFault
         {
             get { return false; }
         }
 
-        public override bool IsReferenceClockLocked
+        public bool IsReferenceClockLocked
         {
             get { return false; }
         }
 
-        public override InternalExternalType ReferenceClockSource
+        public InternalExternalType ReferenceClockSource
         {
             get { return _refClockSource; }
             set { _refClockSource = value; }
         }
 
-        public override InternalExternalType ReferenceFrequencySource
+        public InternalExternalType ReferenceFrequencySource
         {
             get { return _refFreqSource; }
             set { _refFreqSource = value; }
         }
 
-        public override ReferenceFrequencyOption ReferenceFrequency
+        public ReferenceFrequencyOption ReferenceFrequency
         {
             get { return _refFreq; }
             set { _refFreq = value; }
         }
 
-        public override bool Serdes1State
+        public bool Serdes1State
         {
             get { return _serdes1Reset; }
             set { _serdes1Reset = value; }
         }
 
-        public override bool Serdes1DspPreEmp
+        public bool Serdes1DspPreEmp
         {
             get { return _serdes1DspPreEmp; }
             set { _serdes1DspPreEmp = value; }
         }
 
-        public override bool Serdes1DspEqualization
+        public bool Serdes1DspEqualization
         {
             get { return _serdes1DspEqualization; }
             set { _serdes1DspEqualization = value; }
         }
 
-        public override bool Serdes1Loopback
+        public bool Serdes1Loopback
         {
             get { return _serdes1Loopback; }
             set { _serdes1Loopback = value; }
         }
 
-        public override int AmplitudeControl
+        public int AmplitudeControl
         {
             get { return _serdes1AmplituedControl; }
             set { _serdes1AmplituedControl = value; }
         }
 
-        public override ushort Serdes1Status
+        public ushort Serdes1Status
         {
             get { return 0; }
         }
 
-        public override uint Serdes1MdioControl
+        public uint Serdes1MdioControl
         {
             get { return _serdes1MdioControl; }
             set { _serdes1MdioControl = value; }
         }
 
-        public override uint Serdes1MdioWrite
+        public uint Serdes1MdioWrite
         {
             get { return 0; }
             set { }
         }
 
-        public override uint Serdes1MdioRead
+        public uint Serdes1MdioRead
         {
             get { return 0; }
         }
 
-        public override uint Serdes1MdioAddress
+        public uint Serdes1MdioAddress
         {
             get { return 0; }
             set { }
         }
 
-        public override uint Serdes2Control
+        public uint Serdes2Control
         {
             get { return _serdes2Control; }
             set { _serdes2Control = value; }
         }
 
-        public override bool Serdes2State
+        public bool Serdes2State
         {
             
             get { return _serdes2Reset; }
             set { _serdes2Reset = value; }
         }
 
-        public override bool Serdes2Loopback
+        public bool Serdes2Loopback
         {
             get { return _serdes2Loopback; }
             set { _serdes2Loopback = value; }
         }
 
-        public override bool Serdes2LOS
+        public bool Serdes2LOS
         {
             get { return false; }
         }
 
-        public override MarkerEventType MarkerSelect1
+        public MarkerEventType MarkerSelect1
         {
             get { return _marker1Select; }
             set { _marker1Select = value; }
         }
-        public override PolarityType MarkerPolarity1
+        public PolarityType MarkerPolarity1
         {
             get { return _marker1Polarity; }
             set { _marker1Polarity = value; }
         }
-        public override MarkerModeType MarkerMode1
+        public MarkerModeType MarkerMode1
         {
             get { return _marker1Mode; }
             set { _marker1Mode = value; }
         }
-        public override uint MarkerDelay1
+        public uint MarkerDelay1
         {
             get { return _marker1Delay; }
             set { _marker1Delay = value; }
         }
-        public override MarkerEventType MarkerSelect2
+        public MarkerEventType MarkerSelect2
         {
             get { return _marker2Select; }
             set { _marker2Select = value; }
         }
-        public override PolarityType MarkerPolarity2
+        public PolarityType MarkerPolarity2
         {
             get { return _marker2Polarity; }
             set { _marker2Polarity = value; }
         }
-        public override MarkerModeType MarkerMode2
+        public MarkerModeType MarkerMode2
         {
             get { return _marker2Mode; }
             set { _marker2Mode = value; }
         }
-        public override uint MarkerDelay2
+        public uint MarkerDelay2
         {
             get { return _marker2Delay; }
             set { _marker2Delay = value; }
         }
 
-        public override bool TriggerMode
+        public bool TriggerMode
         {
             get { return _triggerMode; }
             set { _triggerMode = value; }
         }
 
-        public override TriggerSource StartTriggerSource
+        public TriggerSource StartTriggerSource
         {
             get { return _startSource; }
             set { _startSource = value; }
         }
 
-        public override uint StartTriggerDelay
+        public uint StartTriggerDelay
         {
             get { return _startDelay; }
             set { _startDelay = value; }
         }
 
-        public override PolarityType StartTriggerPolarity
+        public PolarityType StartTriggerPolarity
         {
             get { return _startPolarity; }
             set { _startPolarity = value; }
         }
 
-        public override TriggerSource StopTriggerSource
+        public TriggerSource StopTriggerSource
         {
             get { return _stopSource; }
             set { _stopSource = value; }
         }
-        public override PolarityType StopTriggerPolarity
+        public PolarityType StopTriggerPolarity
         {
             get { return _stopPolarity; }
             set { _stopPolarity = value; }
         }
 
-        public override uint StopTriggerDelay
+        public uint StopTriggerDelay
         {
             get { return _stopDelay; }
             set { _stopDelay = value; }
         }
 
-        public override void SetTimingMeasurementClock(SfpModuleOption curSfp, Rate curRate)
+        public void SetTimingMeasurementClock(SfpModuleOption curSfp, Rate curRate)
         {
         }
 
-        public override void StartTimingMeasurement()
+        public void StartTimingMeasurement()
         {
             
         }
-        public override void StopTimingMeasurement()
+        public void StopTimingMeasurement()
         {
         }
 
-        public override bool IsTimingMeasurementCompleted()
+        public bool IsTimingMeasurementCompleted()
         {
             return true;
         }
 
-        public override double GetTimingMeasurementResult()
+        public double GetTimingMeasurementResult()
         {
             return 0;
         }
 
-        public override string CpriVersion
+        public string CpriVersion
         {
              get { return "Simulated";}
         }
 
-        public override DateTime CpriTimeStamp
+        public DateTime CpriTimeStamp
         {
             get { return new DateTime(1,1,1); }
         }

@@ -184,7 +184,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
     public enum GainType
     {
         High,
-        Low
+        Low,
+        Gain0
     }
 
     public enum HdlcRate
@@ -602,7 +603,9 @@ namespace Agilent.BasebandStudio.N5103.Hardware
     public enum SerdesType
     {
         TLK1201,
-        PM8358
+        PM8358,
+        SERDES_1,
+        PM8351
     }
 
     internal enum SfpGeneral : ushort
@@ -616,7 +619,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
     public enum SfpModuleOption
     {
         SFP1,
-        SFP2
+        SFP2,
+        Standard_SFP
     }
 
     public enum TriggerDelayPair
