@@ -72,6 +72,38 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         private uint _delayMsbMask;
         #endregion 
 
+        #region Constructor
+
+        /// <summary>
+        /// Creates the N5103 controller: reads the custom FPGA image names and builds the
+        /// marker offset and trigger correction tables. CurrentN5101A then opens the board.
+        /// </summary>
+        public HgRealHw()
+        {
+            _referenceClockControl = new ReferenceClockControl();
+            _executingDirectoryName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            CustomBitFileLoad();
+
+            _delayLsbMask = 0xFFFF;
+            _delayMsbMask = 0xFF0000;
+            _clockPeriod = 10e-9;
+            _phaseMultiplier = _clockPeriod / 32;
+
+            // [sfp][rate]: SFP1 has the Serdes1 tables, SFP2 the Serdes2 tables
+            _markerOffsetLookup = new uint[][][][][]
+            {
+                new uint[][][][] { TrigMkrCorrections.MkrCorrSerdes1Rate6144(), TrigMkrCorrections.MkrCorrSerdes1Rate12288(), TrigMkrCorrections.MkrCorrSerdes1Rate24576() },
+                new uint[][][][] { TrigMkrCorrections.MkrCorrSerdes2Rate6144(), TrigMkrCorrections.MkrCorrSerdes2Rate12288() }
+            };
+            _triggerCorrectionLookup = new double[][][][][]
+            {
+                new double[][][][] { TrigMkrCorrections.TrigCorrSerdes1Rate6144(), TrigMkrCorrections.TrigCorrSerdes1Rate12288(), TrigMkrCorrections.TrigCorrSerdes1Rate24576() },
+                new double[][][][] { TrigMkrCorrections.TrigCorrSerdes2Rate6144(), TrigMkrCorrections.TrigCorrSerdes2Rate12288() }
+            };
+        }
+
+        #endregion
+
         #region Async Handles
 
         private static IAsyncResult iasrWrite;
