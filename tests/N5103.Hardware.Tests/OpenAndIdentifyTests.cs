@@ -31,7 +31,7 @@ namespace N5103.Hardware.Tests
         }
 
         [Fact]
-        public void BarcodeSerialNumberAndVersionComeFromFlashEepromAndRegister()
+        public void BarcodeSerialNumberVersionAndTimeStampComeFromFlashEepromAndRegisters()
         {
             Board.Run(hw =>
             {
@@ -42,6 +42,7 @@ namespace N5103.Hardware.Tests
                 WriteChars(rom, 22, "SN00000317");
                 rom.Finish();
                 HgRealHw.U2Write(0xC1, 0x7000A1B2);
+                HgRealHw.U2Write(0xA0, 0x7412);
 
                 string barcode, serialNum, version;
                 hw.GetCpriInfo(out barcode, out serialNum, out version);
@@ -50,6 +51,7 @@ namespace N5103.Hardware.Tests
                 Assert.Equal("N5103A-0042", barcode);
                 Assert.Equal("SN00000317", serialNum);
                 Assert.Equal("A1B2", version);
+                Assert.Equal(new DateTime(2007, 4, 18), hw.CpriTimeStamp);
                 Assert.True(hw.CrpiSelfTestN5103Loaded());
             });
         }

@@ -17,14 +17,14 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         public UInt64 GetBits(int indx, int nBits)
         {
             UInt64 temp = (UInt64)(_val >> indx);
-            UInt64 mask = ~(UInt64.MaxValue << nBits);
+            UInt64 mask = nBits == 64 ? UInt64.MaxValue : ~(UInt64.MaxValue << nBits);
             return temp & mask;
         }
 
         public UInt64 SetBits(int indx, int nBits, UInt64 val)
         {
             // first invert the mask
-            UInt64 temp = ~(UInt64.MaxValue << nBits) << indx; // so many bytes shifted by index to the right
+            UInt64 temp = (nBits == 64 ? UInt64.MaxValue : ~(UInt64.MaxValue << nBits)) << indx; // so many bytes shifted by index to the right
             _val = _val & ~temp;
 
             // then set the bits

@@ -1698,6 +1698,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             }
             set
             {
+                U2Write(_DemodParams2.Register, _DemodParams2.SetBits(32, 20, value));
             }
         }
 
@@ -2380,6 +2381,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
                 }
                 GpioEnable = true;
+                _linkRate.SetBits(6, 1, Convert.ToUInt64(value));
                 U2Write(_linkRate.Register, _linkRate.Value);
                 U2Write(_linkWidth.Register, _linkWidth.Value);
                 GpioEnable = false;
@@ -2703,7 +2705,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                return (RateOption)_sfp1Address.GetBits(9, 1);
+                return (RateOption)_sfp1Address.GetBits(10, 1);
             }
             set
             {
@@ -2719,7 +2721,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             get
             {
                 // power option is reversed, if the bit is not set, the SFP is up and running
-                return !Convert.ToBoolean(_sfp1Address.GetBits(8, 1));
+                return !Convert.ToBoolean(_sfp1Address.GetBits(9, 1));
             }
             set
             {
@@ -2770,7 +2772,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                return (RateOption)_sfp2Address.GetBits(9, 1);
+                return (RateOption)_sfp2Address.GetBits(10, 1);
             }
             set
             {
@@ -2785,7 +2787,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                return !Convert.ToBoolean(_sfp2Address.GetBits(8, 1));
+                return !Convert.ToBoolean(_sfp2Address.GetBits(9, 1));
             }
             set
             {
@@ -3175,7 +3177,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     uint max = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][0][index];
 
                     fullValue -= back;
-                    if (fullValue < 0)
+                    if ((int)fullValue < 0)
                     {
                         fullValue = fullValue + max + 1;
                     }
@@ -3298,7 +3300,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     uint max = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][0][index];
 
                     fullValue -= back;
-                    if (fullValue < 0)
+                    if ((int)fullValue < 0)
                     {
                         fullValue = fullValue + max + 1;
                     }
@@ -3683,8 +3685,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 try
                 {
                     ulong val = U2Read(0xA0);
-                    int year = Convert.ToInt32(val & 0xF000);
-                    int month = Convert.ToInt32(val & 0x0F00);
+                    int year = 2000 + Convert.ToInt32((val & 0xF000) >> 12);
+                    int month = Convert.ToInt32((val & 0x0F00) >> 8);
                     int day = Convert.ToInt32(val & 0xFF);
                     return new DateTime(year, month, day);
                 }
