@@ -322,7 +322,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
         public ushort SmbDirection
         {
-            get { return 0; }
+            get { return _SmbDirection; }
             set { _SmbDirection = value; }
         }
 

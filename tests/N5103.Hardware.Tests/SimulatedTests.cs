@@ -17,6 +17,7 @@ namespace N5103.Hardware.Tests
             hw.MarkerDelay1 = 100;
             hw.DemodGpioControl = 0x8000000000000002;
             hw.OverSamplingRatio = OverSamplingRatio.Four;
+            hw.SmbDirection = 5;
 
             string barcode, serialNum, version;
             hw.GetCpriInfo(out barcode, out serialNum, out version);
@@ -26,6 +27,7 @@ namespace N5103.Hardware.Tests
             Assert.Equal(100u, hw.MarkerDelay1);
             Assert.Equal(0x8000000000000002UL, hw.DemodGpioControl);
             Assert.Equal(OverSamplingRatio.Four, hw.OverSamplingRatio);
+            Assert.Equal(5, hw.SmbDirection);
             Assert.Equal(new[] { "N/A", "N/A", "N/A" }, new[] { barcode, serialNum, version });
             Assert.Equal("Simulated", hw.CpriVersion);
         }
