@@ -107,10 +107,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         public HgSimulated(bool dif)
         {
             _simulatedDataAvail = false;       
+            _fileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + _fileName;
             if (File.Exists(_fileName))
             {
                 _simulatedDataAvail = true;
-                _fileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + _fileName;
                 N5101AResourceList resources = N5101AExplorer.Discover();
                 if(resources.Count==0)
                 {

@@ -60,6 +60,7 @@ namespace N5103.Hardware.Tests
                 hw.LinkRate = Rate.R1228_8;
                 hw.CmUplinkTriggerPattern = 0x1234;
                 Assert.Equal(0x3412UL, HgRealHw.U2Read(0xCB));
+                Assert.Equal(0x1234, hw.CmUplinkTriggerPattern);
 
                 hw.LinkRate = Rate.R614_4;
                 hw.CmUplinkTriggerPattern = 0x1234;

@@ -85,6 +85,33 @@ namespace N5103.Hardware.Tests
         }
 
         [Fact]
+        public void StatusRegistersSetAfterOpenReadBackTheirNewValues()
+        {
+            Board.Run(hw =>
+            {
+                HgRealHw.U2Write(0xB5, 1000);
+                HgRealHw.U2Write(0xB6, 0x8C21);
+                HgRealHw.U2Write(0xB1, 0x49);
+                HgRealHw.U2Write(0xBF, 0x2468);
+                HgRealHw.U2Write(0x6A, 0x0000000200000001);
+                HgRealHw.U2Write(0x6C, 0x0000000400000003);
+                HgRealHw.U2Write(0x6F, 0x0000000600000005);
+                HgRealHw.U2Write(0x70, 0x0000000800000007);
+                hw.LinkStatus();
+
+                Assert.Equal(1000u, hw.LinkRxBfn);
+                Assert.Equal(140, hw.LinkTxHfn);
+                Assert.Equal(33, hw.LinkRxHfn);
+                Assert.Equal(0x12, hw.Serdes1Status);
+                Assert.Equal(0x2468u, hw.Serdes1MdioRead);
+                Assert.Equal(new uint[] { 1, 2 }, new[] { hw.DemodInputReadAddr, hw.DemodInputWriteAddr });
+                Assert.Equal(new[] { 3, 4 }, new[] { hw.DemodNumFramesReadyInput, hw.DemodNumFramesReadyOutput });
+                Assert.Equal(new uint[] { 5, 6 }, new[] { hw.DemodDllRefIn, hw.DemodDllGain });
+                Assert.Equal(new uint[] { 7, 8 }, new[] { hw.DemodDllTauFrac, hw.DemodDllTauInt });
+            });
+        }
+
+        [Fact]
         public void SfpSettingsReadBackAndStatusBitsDecode()
         {
             Board.Run(hw =>
@@ -131,6 +158,8 @@ namespace N5103.Hardware.Tests
                 Assert.Equal(0x3E80UL, HgRealHw.U2Read(202));
                 // main PLL on, reset released, B divider 3, A divider 2 (30.72 MHz SERDES clock), internal reference
                 Assert.Equal(0xB0EUL, HgRealHw.U2Read(170));
+                Assert.Equal(ReferenceFrequencyOption.MHz1_2288, hw.ReferenceFrequency);
+                Assert.Equal(InternalExternalType.Internal, hw.ReferenceClockSource);
 
                 hw.ReferenceFrequency = ReferenceFrequencyOption.MHz10_0000;
                 hw.ReferenceClockSource = InternalExternalType.External;

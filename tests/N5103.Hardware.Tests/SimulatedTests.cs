@@ -35,10 +35,10 @@ namespace N5103.Hardware.Tests
         [Fact]
         public void SimulatedDataIsReplayedAsUplinkDataFromTheStartAfterTheEnd()
         {
-            byte[] data = Enumerable.Range(1, 100).Select(i => (byte)i).ToArray();
+            // exactly two buffers: both are replayed, then the data starts again
+            byte[] data = Enumerable.Range(1, 80).Select(i => (byte)i).ToArray();
             string besideLibrary = Path.Combine(Path.GetDirectoryName(typeof(HgSimulated).Assembly.Location), "SimulatedData.bin");
             File.WriteAllBytes(besideLibrary, data);
-            File.WriteAllBytes("SimulatedData.bin", data);
             try
             {
                 HgSimulated hw = new HgSimulated(true);
@@ -51,7 +51,6 @@ namespace N5103.Hardware.Tests
                 Assert.Equal(data.Take(40), buf.Bytes);
                 hw.EndUplink(hw.BeginUplink(ref buf, 0, 40));
                 Assert.Equal(data.Skip(40).Take(40), buf.Bytes);
-                // 40 more would run past the end: the data starts again
                 hw.EndUplink(hw.BeginUplink(ref buf, 0, 40));
                 Assert.Equal(data.Take(40), buf.Bytes);
                 Assert.True(hw.IsSimulatedDataAvail());
@@ -59,7 +58,6 @@ namespace N5103.Hardware.Tests
             finally
             {
                 File.Delete(besideLibrary);
-                File.Delete("SimulatedData.bin");
             }
         }
 

@@ -40,7 +40,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             if (_memStream != null)
             {
-                if (_memStream.Position + buf.Length >= _memStream.Length)
+                if (_memStream.Position + count > _memStream.Length)
                 {
                     //rewind
                     _memStream.Seek(0, SeekOrigin.Begin);

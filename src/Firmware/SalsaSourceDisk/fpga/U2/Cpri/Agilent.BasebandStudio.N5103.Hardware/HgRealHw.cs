@@ -1768,6 +1768,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _DemodInputAddr.Initialize(_Session);
                 return Convert.ToUInt32(_DemodInputAddr.GetBits(0, 32));
             }
 
@@ -1777,6 +1778,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _DemodInputAddr.Initialize(_Session);
                 return Convert.ToUInt32(_DemodInputAddr.GetBits(32, 32));
             }
         }
@@ -1800,6 +1802,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _DemodNumFrames.Initialize(_Session);
                 return Convert.ToInt32(_DemodNumFrames.GetBits(0, 32));
             }
         }
@@ -1811,6 +1814,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _DemodNumFrames.Initialize(_Session);
                 return Convert.ToInt32(_DemodNumFrames.GetBits(32, 32));
             }
         }
@@ -1861,6 +1865,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _DemodDllRef.Initialize(_Session);
                 return Convert.ToUInt32(_DemodDllRef.GetBits(0, 32));
             }
         }
@@ -1872,6 +1877,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _DemodDllRef.Initialize(_Session);
                 return Convert.ToUInt32(_DemodDllRef.GetBits(32, 32));
             }
         }
@@ -1883,6 +1889,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _DemodDllTau.Initialize(_Session);
                 return Convert.ToUInt32(_DemodDllTau.GetBits(0, 32));
             }
         }
@@ -1894,6 +1901,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _DemodDllTau.Initialize(_Session);
                 return Convert.ToUInt32(_DemodDllTau.GetBits(32, 32));
             }
         }
@@ -2156,7 +2164,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                return Convert.ToUInt16(CpriRead(0xCB));
+                int v = Convert.ToUInt16(CpriRead(0xCB));
+                if (LinkRate != Rate.R614_4)
+                    v = ((v & HIGHER_BYTE_MASK) >> 8) + ((v & LOWER_BYTE_MASK) << 8);
+                return (ushort)v;
             }
             set
             {
@@ -2290,6 +2301,14 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 if (iasr != null)
                     _linkBfnTx.Value = EndReadRegister(iasr);
 
+                iasr = BeginReadRegister(_linkBfnRx.Register);
+                if (iasr != null)
+                    _linkBfnRx.Value = EndReadRegister(iasr);
+
+                iasr = BeginReadRegister(_linkHfn.Register);
+                if (iasr != null)
+                    _linkHfn.Value = EndReadRegister(iasr);
+
                 iasr = BeginReadRegister(_rxSub2W2.Register);
                 if (iasr != null)
                     _rxSub2W2.Value = EndReadRegister(iasr);
@@ -2308,7 +2327,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
                 iasr = BeginReadRegister(_serdes2Status.Register);
                 if (iasr != null)
-                    _serdes2Status.Value = EndReadRegister(iasr);
+                    _serdes1Status.Value = _serdes2Status.Value = EndReadRegister(iasr);
 
                 iasr = BeginReadRegister(_alarmStatus.Register);
                 if (iasr != null)
@@ -2898,7 +2917,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                return (InternalExternalType)_refClk.GetBits(2, 1);
+                return _referenceClockControl.ReferenceClockSource;
             }
             set
             {
@@ -2932,7 +2951,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                return _refFreq;
+                return _referenceClockControl.ReferenceFrequency;
             }
             set
             {
@@ -3042,6 +3061,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
+                _serdes1MdioRead.Initialize(_Session);
                 return (uint)_serdes1MdioRead.GetBits(0, 16);
             }
         }
