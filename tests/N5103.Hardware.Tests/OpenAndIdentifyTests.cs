@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using Agilent.BasebandStudio.N5101A;
 using Agilent.BasebandStudio.N5103.Hardware;
 using Xunit;
@@ -28,6 +29,32 @@ namespace N5103.Hardware.Tests
             {
                 first.Dispose();
             }
+        }
+
+        [Fact]
+        public void RegistersReadFromTwoThreadsAtOnceEachGiveTheirOwnValue()
+        {
+            Board.Run(hw =>
+            {
+                HgRealHw.U2Write(0xC1, 0x1111);
+                HgRealHw.U2Write(0xC2, 0x2222);
+                bool mixedUp = false, otherMixedUp = false;
+                Thread other = new Thread(() =>
+                {
+                    for (int i = 0; i < 200000; i++)
+                    {
+                        otherMixedUp |= HgRealHw.U2Read(0xC2) != 0x2222;
+                    }
+                });
+                other.Start();
+                for (int i = 0; i < 200000; i++)
+                {
+                    mixedUp |= HgRealHw.U2Read(0xC1) != 0x1111;
+                }
+                other.Join();
+
+                Assert.False(mixedUp || otherMixedUp);
+            });
         }
 
         [Fact]

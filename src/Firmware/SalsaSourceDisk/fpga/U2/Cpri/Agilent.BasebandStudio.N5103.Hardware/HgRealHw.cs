@@ -106,7 +106,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
         #region Async Handles
 
+        // one handle per thread, so that a call never ends or cancels another thread's operation
+        [ThreadStatic]
         private static IAsyncResult iasrWrite;
+        [ThreadStatic]
         private static IAsyncResult iasrRead;
 
         #endregion
