@@ -44,6 +44,8 @@ namespace N5103Example
                 Console.WriteLine("Samples to play: {0}", hw.PlaybackNumberOfSamples);
 
                 hw.StartPlayback();
+                Console.WriteLine("Playing; press Enter to stop.");
+                Console.ReadLine();
                 hw.StopPlayback();
             }
             finally
