@@ -23,47 +23,47 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum CaptureRegs : ushort
     {
-        ResetSubSystems = (ushort) 0x49,
-        InputSelect = (ushort) 0x47,
-        SampleRate = (ushort) 0x4b,
-        SampleCounter = (ushort) 0x4a,
-        TriggerSelect = (ushort) 0x4c,
-        TrigCompData = (ushort) 0x4d,
-        TriggerHoldOff = (ushort) 0x4e,
-        DRAMWriteStartStop = (ushort) 0x41,
-        DRAMReadStartStop = (ushort) 0x42,
-        DRAMTriggerAddr = (ushort) 0x3b,
-        DRAM_Pre_Trig_Count = (ushort) 0x3d,
-        DRAM_Triggered = (ushort) 0x39,
-        DRAM_Storage_Done = (ushort) 70,
-        SRAM_FIFO_State = (ushort) 0x3a,
-        FIFOValidCnt = (ushort) 60,
-        OddNotEvenSample = (ushort) 0x3f,
-        DRAM_Pos_Trig_Count = (ushort) 0x3e,
-        DRAM_En_Write = (ushort) 80,
-        DRAM_En_Read = (ushort) 0x45,
-        Sel_SnotD = (ushort) 0x43,
-        RAMsize = (ushort) 0x44,
-        FIFOThreashhold = (ushort) 0x40,
-        SSIO_TX = (ushort) 0x65,
-        SSIO_Ctrl = (ushort) 0x66,
-        SSIO_Status = (ushort) 0x67,
-        SSIO_rx = (ushort) 0x68,
-        SSIO_Count = (ushort) 0x69,
-        SSIO_Prog_Ctrl = (ushort) 0x6a,
-        Source_Enable = (ushort) 0x48,
-        Version = (ushort) 0x38
+        ResetSubSystems = 0x49,
+        InputSelect = 0x47,
+        SampleRate = 0x4b,
+        SampleCounter = 0x4a,
+        TriggerSelect = 0x4c,
+        TrigCompData = 0x4d,
+        TriggerHoldOff = 0x4e,
+        DRAMWriteStartStop = 0x41,
+        DRAMReadStartStop = 0x42,
+        DRAMTriggerAddr = 0x3b,
+        DRAM_Pre_Trig_Count = 0x3d,
+        DRAM_Triggered = 0x39,
+        DRAM_Storage_Done = 70,
+        SRAM_FIFO_State = 0x3a,
+        FIFOValidCnt = 60,
+        OddNotEvenSample = 0x3f,
+        DRAM_Pos_Trig_Count = 0x3e,
+        DRAM_En_Write = 80,
+        DRAM_En_Read = 0x45,
+        Sel_SnotD = 0x43,
+        RAMsize = 0x44,
+        FIFOThreashhold = 0x40,
+        SSIO_TX = 0x65,
+        SSIO_Ctrl = 0x66,
+        SSIO_Status = 0x67,
+        SSIO_rx = 0x68,
+        SSIO_Count = 0x69,
+        SSIO_Prog_Ctrl = 0x6a,
+        Source_Enable = 0x48,
+        Version = 0x38
     }
 
     internal enum CmRegs : ushort
     {
-        CM_TX_RESET = (ushort) 0x58,
-        LINK_RATE_HG = (ushort) 0x55,
-        CM_TX_MUX = (ushort) 0x57,
-        HG_MODE_SEL = (ushort) 0x52,
-        RX_CNTRL = (ushort) 0xb7,
-        RX_TRIG_PATTERN = (ushort) 0xcb,
-        CM_VERSION = (ushort) 0xc9
+        CM_TX_RESET = 0x58,
+        LINK_RATE_HG = 0x55,
+        CM_TX_MUX = 0x57,
+        HG_MODE_SEL = 0x52,
+        RX_CNTRL = 0xb7,
+        RX_TRIG_PATTERN = 0xcb,
+        CM_VERSION = 0xc9
     }
 
     public enum CmUplinkTriggerMode
@@ -74,33 +74,33 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum Demod : ushort
     {
-        PVD_Control = (ushort) 120,
-        GPIO_Control = (ushort) 0x79,
-        SMB_Control = (ushort) 0x7a,
-        AUXIO_Control_1 = (ushort) 0x7b,
-        AUXIO_Control_2 = (ushort) 0x7c,
-        AUXIO_Control_3 = (ushort) 0x7d,
-        AUXIO_Control_4 = (ushort) 0x7e,
-        AUXIO_Status_1 = (ushort) 0x7f,
-        AUXIO_Status_2 = (ushort) 0x80,
-        AUXIO_Status_3 = (ushort) 0x81,
-        AUXIO_Status_4 = (ushort) 130,
-        AUXIO_Status_5 = (ushort) 0x83,
-        InitSelect = (ushort) 100,
-        ScrCodeAddr = (ushort) 0x65,
-        PilotBitsAddr = (ushort) 0x66,
-        Param1 = (ushort) 0x67,
-        Param2 = (ushort) 0x68,
-        TestMode = (ushort) 0x69,
-        InputAddress = (ushort) 0x6a,
-        OutputAddress = (ushort) 0x6b,
-        NumInputFrames = (ushort) 0x6c,
-        CodeAcquisition = (ushort) 0x6d,
-        PilotBer = (ushort) 110,
-        DllRefInGain = (ushort) 0x6f,
-        DllTau = (ushort) 0x70,
-        ErrorReport = (ushort) 0x71,
-        Resets = (ushort) 0x72
+        PVD_Control = 120,
+        GPIO_Control = 0x79,
+        SMB_Control = 0x7a,
+        AUXIO_Control_1 = 0x7b,
+        AUXIO_Control_2 = 0x7c,
+        AUXIO_Control_3 = 0x7d,
+        AUXIO_Control_4 = 0x7e,
+        AUXIO_Status_1 = 0x7f,
+        AUXIO_Status_2 = 0x80,
+        AUXIO_Status_3 = 0x81,
+        AUXIO_Status_4 = 130,
+        AUXIO_Status_5 = 0x83,
+        InitSelect = 100,
+        ScrCodeAddr = 0x65,
+        PilotBitsAddr = 0x66,
+        Param1 = 0x67,
+        Param2 = 0x68,
+        TestMode = 0x69,
+        InputAddress = 0x6a,
+        OutputAddress = 0x6b,
+        NumInputFrames = 0x6c,
+        CodeAcquisition = 0x6d,
+        PilotBer = 110,
+        DllRefInGain = 0x6f,
+        DllTau = 0x70,
+        ErrorReport = 0x71,
+        Resets = 0x72
     }
 
     public enum DemodChannel
@@ -396,24 +396,24 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum LinkManagement : ushort
     {
-        StatusCodeAlarm = (ushort) 0xd0,
-        MiscStatus = (ushort) 0xd1,
-        HdlcRate = (ushort) 0xc6,
-        RxSub2W0 = (ushort) 0xd4,
-        RxSub2W1 = (ushort) 0xd5,
-        RxSub2W2 = (ushort) 0xcc,
-        LatchedStatus = (ushort) 0xce,
-        LatchMask = (ushort) 0xcd,
-        RxSub2W3 = (ushort) 0xd7
+        StatusCodeAlarm = 0xd0,
+        MiscStatus = 0xd1,
+        HdlcRate = 0xc6,
+        RxSub2W0 = 0xd4,
+        RxSub2W1 = 0xd5,
+        RxSub2W2 = 0xcc,
+        LatchedStatus = 0xce,
+        LatchMask = 0xcd,
+        RxSub2W3 = 0xd7
     }
 
     internal enum LinkSetup : ushort
     {
-        LINK_RATE = (ushort) 0xb3,
-        RX_WIDTH = (ushort) 0xa2,
-        BFN_TX_NR = (ushort) 180,
-        BFN_RX_NR = (ushort) 0xb5,
-        HFN_TXRX_NR = (ushort) 0xb6
+        LINK_RATE = 0xb3,
+        RX_WIDTH = 0xa2,
+        BFN_TX_NR = 180,
+        BFN_RX_NR = 0xb5,
+        HFN_TXRX_NR = 0xb6
     }
 
     public enum LinkSetupState
@@ -455,12 +455,12 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum Misc : ushort
     {
-        CPRI_U2_TIME = (ushort) 160,
-        CPRI_U2_VER = (ushort) 0xc1,
-        CPRI_U2_TEST = (ushort) 0xa1,
-        STATUS_MONITOR = (ushort) 0xb2,
-        DCM_reset = (ushort) 0xc2,
-        CPLD_GPIO_EN = (ushort) 0x51
+        CPRI_U2_TIME = 160,
+        CPRI_U2_VER = 0xc1,
+        CPRI_U2_TEST = 0xa1,
+        STATUS_MONITOR = 0xb2,
+        DCM_reset = 0xc2,
+        CPLD_GPIO_EN = 0x51
     }
 
     internal enum N5101_Trigger_Edge : ulong
@@ -502,46 +502,46 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum PlaybackRegs : ushort
     {
-        Version = (ushort) 1,
-        Samples = (ushort) 2,
-        SamplesReceived = (ushort) 3,
-        SamplesSent = (ushort) 4,
-        UnderflowCount = (ushort) 5,
-        TestMode = (ushort) 6,
-        Prefill = (ushort) 7,
-        DataReady = (ushort) 0x16,
-        MarkerDataSelect = (ushort) 8,
-        MarkerSelect = (ushort) 9,
-        MarkerInvert = (ushort) 10,
-        EndingPower = (ushort) 11,
-        Delay = (ushort) 12,
-        MarkerDelay = (ushort) 13,
-        ZerosOnWaveformEnd = (ushort) 14,
-        MarkerComparator = (ushort) 0x10,
-        MarkerLimits = (ushort) 0x11,
-        DynMarkerSelect = (ushort) 0x12,
-        DynMarkerPulseOS = (ushort) 0x13,
-        DynMarkerPulsePeriod = (ushort) 20,
-        DynMarkerPulseWidth = (ushort) 0x15,
-        MarkerOnOff = (ushort) 0x17,
-        SmbInputSetup = (ushort) 0x20,
-        SmbOutputSetup = (ushort) 0x21,
-        SmbDelay = (ushort) 0x22,
-        SmbDirection = (ushort) 0x23,
-        Formating = (ushort) 0x24,
-        UpsampleRate = (ushort) 0x25,
-        DramNotSram = (ushort) 0x26,
-        PhaseAdjustDirection = (ushort) 0x30,
-        SramDcm = (ushort) 0x31,
-        BumpSramDcm = (ushort) 50,
-        DramSize = (ushort) 40,
-        DramWriteAddress = (ushort) 0x29,
-        DramReadAddress = (ushort) 0x2a,
-        DramReadNotWrite = (ushort) 0x2b,
-        DramInit = (ushort) 0x2c,
-        DramDcmDir1 = (ushort) 0x2d,
-        DramDcmDir2 = (ushort) 0x2e,
-        DramStatus = (ushort) 0x2f
+        Version = 1,
+        Samples = 2,
+        SamplesReceived = 3,
+        SamplesSent = 4,
+        UnderflowCount = 5,
+        TestMode = 6,
+        Prefill = 7,
+        DataReady = 0x16,
+        MarkerDataSelect = 8,
+        MarkerSelect = 9,
+        MarkerInvert = 10,
+        EndingPower = 11,
+        Delay = 12,
+        MarkerDelay = 13,
+        ZerosOnWaveformEnd = 14,
+        MarkerComparator = 0x10,
+        MarkerLimits = 0x11,
+        DynMarkerSelect = 0x12,
+        DynMarkerPulseOS = 0x13,
+        DynMarkerPulsePeriod = 20,
+        DynMarkerPulseWidth = 0x15,
+        MarkerOnOff = 0x17,
+        SmbInputSetup = 0x20,
+        SmbOutputSetup = 0x21,
+        SmbDelay = 0x22,
+        SmbDirection = 0x23,
+        Formating = 0x24,
+        UpsampleRate = 0x25,
+        DramNotSram = 0x26,
+        PhaseAdjustDirection = 0x30,
+        SramDcm = 0x31,
+        BumpSramDcm = 50,
+        DramSize = 40,
+        DramWriteAddress = 0x29,
+        DramReadAddress = 0x2a,
+        DramReadNotWrite = 0x2b,
+        DramInit = 0x2c,
+        DramDcmDir1 = 0x2d,
+        DramDcmDir2 = 0x2e,
+        DramStatus = 0x2f
     }
 
     internal enum RAMSizes
@@ -565,8 +565,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum ReferenceClock : ushort
     {
-        REF_DATA_REG = (ushort) 0xa9,
-        REF_CLK_REG = (ushort) 170
+        REF_DATA_REG = 0xa9,
+        REF_CLK_REG = 170
     }
 
     public enum ReferenceFrequencyOption
@@ -587,17 +587,17 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum Serdes1 : ushort
     {
-        SD1_RSTB = (ushort) 0xa7,
-        SD1_STATUS = (ushort) 0xb1,
-        MDIO_INS_CNTRL = (ushort) 0xbd,
-        MDIO_WR_CNTRL = (ushort) 190,
-        MDIO_RD_CNTRL = (ushort) 0xbf,
-        MDIO_ADDR_CNTRL = (ushort) 0xc0
+        SD1_RSTB = 0xa7,
+        SD1_STATUS = 0xb1,
+        MDIO_INS_CNTRL = 0xbd,
+        MDIO_WR_CNTRL = 190,
+        MDIO_RD_CNTRL = 0xbf,
+        MDIO_ADDR_CNTRL = 0xc0
     }
 
     internal enum Serdes2 : ushort
     {
-        SD2_CNTRL = (ushort) 0xa8
+        SD2_CNTRL = 0xa8
     }
 
     public enum SerdesType
@@ -610,10 +610,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum SfpGeneral : ushort
     {
-        SFP1_SID_ADDRESS = (ushort) 0xa3,
-        SFP1_SID_DATA = (ushort) 0xa4,
-        SFP2_SID_ADDRESS = (ushort) 0xa5,
-        SFP2_SID_DATA = (ushort) 0xa6
+        SFP1_SID_ADDRESS = 0xa3,
+        SFP1_SID_DATA = 0xa4,
+        SFP2_SID_ADDRESS = 0xa5,
+        SFP2_SID_DATA = 0xa6
     }
 
     public enum SfpModuleOption
@@ -639,12 +639,12 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum TrigMark : ushort
     {
-        MARKER1_CONTROL = (ushort) 0xab,
-        Marker1_DELAY_MSB = (ushort) 0xac,
-        Marker1_DELAY_LSB = (ushort) 0xad,
-        Marker2_CONTROL = (ushort) 0xb8,
-        Marker2_DELAY_MSB = (ushort) 0xb9,
-        Marker2_DELAY_LSB = (ushort) 0xba
+        MARKER1_CONTROL = 0xab,
+        Marker1_DELAY_MSB = 0xac,
+        Marker1_DELAY_LSB = 0xad,
+        Marker2_CONTROL = 0xb8,
+        Marker2_DELAY_MSB = 0xb9,
+        Marker2_DELAY_LSB = 0xba
     }
 
     public enum TriggerProperty
@@ -670,18 +670,18 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
     internal enum Timing : ushort
     {
-        TRIG_CONTROL_1 = (ushort) 0xe0,
-        TRIG_CONTROL_2 = (ushort) 0xe1,
-        TRIG_START_DLY_MSB = (ushort) 0xe2,
-        TRIG_START_DLY_LSB = (ushort) 0xe3,
-        TRIG_STOP_DLY_MSB = (ushort) 0xe4,
-        TRIG_STOP_DLY_LSB = (ushort) 0xe5,
-        TRIG_START_PHASE = (ushort) 230,
-        TRIG_STOP_PHASE = (ushort) 0xe7,
-        TIME_RESULT_MSB = (ushort) 0xe8,
-        TIME_RESULT_LSB = (ushort) 0xe9,
-        TIME_START_RESET = (ushort) 0xea,
-        TIME_COUNTER_STATUS = (ushort) 0xeb
+        TRIG_CONTROL_1 = 0xe0,
+        TRIG_CONTROL_2 = 0xe1,
+        TRIG_START_DLY_MSB = 0xe2,
+        TRIG_START_DLY_LSB = 0xe3,
+        TRIG_STOP_DLY_MSB = 0xe4,
+        TRIG_STOP_DLY_LSB = 0xe5,
+        TRIG_START_PHASE = 230,
+        TRIG_STOP_PHASE = 0xe7,
+        TIME_RESULT_MSB = 0xe8,
+        TIME_RESULT_LSB = 0xe9,
+        TIME_START_RESET = 0xea,
+        TIME_COUNTER_STATUS = 0xeb
     }
 
     public struct _MEMORYSTATUS
