@@ -49,7 +49,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             UpSampleRate = 1;
             PrechargeFifoState = true;
             IsTestRun = false;
-            HgRealHw.U2Write(2, ulong.MaxValue);
+            HgRealHw.U2Write((ushort)PlaybackRegs.Samples, ulong.MaxValue);
         }
 
 
@@ -152,7 +152,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             get
             {
                 if (HgRealHw.HasSession)
-                    return (Convert.ToInt32(HgRealHw.U2Read(38)) == 1);
+                    return (Convert.ToInt32(HgRealHw.U2Read((ushort)PlaybackRegs.DramNotSram)) == 1);
                 else
                     throw new Exception("Couldn't check the DRAM Not SRAM status, no N5101A session.");
             }
@@ -165,7 +165,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     if (value == false)
                         data = 0;
 
-                    HgRealHw.U2Write(38, data);
+                    HgRealHw.U2Write((ushort)PlaybackRegs.DramNotSram, data);
                 }
             }
         }
@@ -187,7 +187,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    HgRealHw.U2Write(40, _size.SetBits(0, 3, (ulong)value));
+                    HgRealHw.U2Write(_size.Register, _size.SetBits(0, 3, (ulong)value));
                 }
             }
         }
@@ -209,7 +209,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    HgRealHw.U2Write(40, _size.SetBits(4, 3, (ulong)value));
+                    HgRealHw.U2Write(_size.Register, _size.SetBits(4, 3, (ulong)value));
                 }
             }
         }
@@ -219,7 +219,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             get
             {
                 if (HgRealHw.HasSession)
-                    return (Convert.ToInt32(HgRealHw.U2Read(44)) == 1);
+                    return (Convert.ToInt32(HgRealHw.U2Read((ushort)PlaybackRegs.DramInit)) == 1);
                 else
                     throw new Exception("Couldn't check the Reset status, no N5101A session.");
             }
@@ -232,7 +232,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     if (value == false)
                         data = 0;
 
-                    HgRealHw.U2Write(44, data);
+                    HgRealHw.U2Write((ushort)PlaybackRegs.DramInit, data);
                 }
             }
         }
@@ -242,7 +242,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             get
             {
                 if (HgRealHw.HasSession)
-                    return (1 == (Convert.ToInt32(HgRealHw.U2Read(47)) & 1));
+                    return (1 == (Convert.ToInt32(HgRealHw.U2Read((ushort)PlaybackRegs.DramStatus)) & 1));
                 else
                     throw new Exception("Couldn't check the Reset status, no N5101A session.");
             }
@@ -265,7 +265,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    HgRealHw.U2Write(41, _Write.SetBits(0, 29, value));
+                    HgRealHw.U2Write(_Write.Register, _Write.SetBits(0, 29, value));
                 }
             }
         }
@@ -287,7 +287,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    HgRealHw.U2Write(41, _Write.SetBits(32, 29, value));
+                    HgRealHw.U2Write(_Write.Register, _Write.SetBits(32, 29, value));
                 }
             }
         }
@@ -309,7 +309,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    HgRealHw.U2Write(42, _Read.SetBits(0, 29, value));
+                    HgRealHw.U2Write(_Read.Register, _Read.SetBits(0, 29, value));
                 }
             }
         }
@@ -331,7 +331,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    HgRealHw.U2Write(42, _Read.SetBits(32, 29, value));
+                    HgRealHw.U2Write(_Read.Register, _Read.SetBits(32, 29, value));
                 }
             }
         }
@@ -341,7 +341,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             get
             {
                 if (HgRealHw.HasSession)
-                    return (Convert.ToInt32(HgRealHw.U2Read(43)) == 1);
+                    return (Convert.ToInt32(HgRealHw.U2Read((ushort)PlaybackRegs.DramReadNotWrite)) == 1);
                 else
                     throw new Exception("Couldn't check the Read Not Write status, no N5101A session.");
             }
@@ -354,7 +354,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     if (value == false)
                         data = 0;
 
-                    HgRealHw.U2Write(43, data);
+                    HgRealHw.U2Write((ushort)PlaybackRegs.DramReadNotWrite, data);
                 }
             }
         }
@@ -366,7 +366,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    UInt64 ret = HgRealHw.U2Read(37);
+                    UInt64 ret = HgRealHw.U2Read((ushort)PlaybackRegs.UpsampleRate);
                     return ret;
                 }
                 return UInt64.MaxValue;
@@ -375,7 +375,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    HgRealHw.U2Write(37, value);
+                    HgRealHw.U2Write((ushort)PlaybackRegs.UpsampleRate, value);
                 }
             }
 
@@ -385,7 +385,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             if (HgRealHw.HasSession)
             {
-                HgRealHw.U2Write(49, 0x45);
+                HgRealHw.U2Write((ushort)PlaybackRegs.SramDcm, 0x45);
 
                 SramAdjust();
             }
@@ -395,11 +395,11 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             if (HgRealHw.HasSession)
             {
-                HgRealHw.U2Write(48, 0x00);
+                HgRealHw.U2Write((ushort)PlaybackRegs.PhaseAdjustDirection, 0x00);
 
                 for (int i = 0; i < 0x0F; i++)
                 {
-                    HgRealHw.U2Write(50, 0x00);
+                    HgRealHw.U2Write((ushort)PlaybackRegs.BumpSramDcm, 0x00);
                 }
             }
             else
@@ -413,7 +413,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             set
             {
                 if (HgRealHw.HasSession)
-                    HgRealHw.U2Write(6, Convert.ToUInt16(value));
+                    HgRealHw.U2Write((ushort)PlaybackRegs.TestMode, Convert.ToUInt16(value));
             }
         }
 
@@ -422,7 +422,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             set
             {
                 if (HgRealHw.HasSession)
-                    HgRealHw.U2Write(7, Convert.ToUInt16(value));
+                    HgRealHw.U2Write((ushort)PlaybackRegs.Prefill, Convert.ToUInt16(value));
             }
         }
 

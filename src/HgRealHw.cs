@@ -431,7 +431,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 lock (this)
                 {
                     // enable the GPIO interface
-                    U2Write(0x0051, 0x01);
+                    U2Write((ushort)Misc.CPLD_GPIO_EN, 0x01);
 
                     // get the streaming buffer
                     StreamingBuffer SB = _Session.AllocStreamingBuffer(Convert.ToInt32(len));
@@ -439,7 +439,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     bitstream.Close();
 
                     // start the streaming system
-                    U2Write(0x0052, 0x00);
+                    U2Write((ushort)CmRegs.HG_MODE_SEL, 0x00);
                     U2Write(0x8787, 0x00);
                     U2Write(0x8686, 0x00);
 
@@ -452,18 +452,18 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
                     // now stream the data
                     U2Write(0x8787, 0x03);
-                    U2Write(0x0052, 0x03);
+                    U2Write((ushort)CmRegs.HG_MODE_SEL, 0x03);
                     TimeSpan TIMEOUT = new TimeSpan(1000000);
                     _Session.StreamToU2(SB, SB.Offset, Convert.ToInt32(len), TIMEOUT);
 
                     // now release the system
-                    U2Write(0x0052, 0x00);
+                    U2Write((ushort)CmRegs.HG_MODE_SEL, 0x00);
                     U2Write(0x8787, 0x00);
                     U2Write(0x8686, 0x00);
                     U2Write(0x8686, 0x04);
 
                     // shutoff the GPIO
-                    U2Write(0x0051, 0x00);
+                    U2Write((ushort)Misc.CPLD_GPIO_EN, 0x00);
                 }
             }
             catch (Exception e)
@@ -645,7 +645,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             _DemodDllTau.Initialize(_Session);
             _DemodResets.Initialize(_Session);
 
-            U2Write(0xCD, 0x1F);
+            U2Write((ushort)LinkManagement.LatchMask, 0x1F);
             // turn off the clock port
             GpioEnable = false;
             return true;
@@ -658,7 +658,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             set
             {
-                U2Write(0x51, Convert.ToUInt64(value));
+                U2Write((ushort)Misc.CPLD_GPIO_EN, Convert.ToUInt64(value));
                 System.Threading.Thread.Sleep(10);
             }
         }
@@ -950,8 +950,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 // setup the rate and framing
                 if (IsRec == true)
                 {
-                    U2Write(0x09, 0x77773210);
-                    U2Write(0x55, (ulong)LinkRate);
+                    U2Write((ushort)PlaybackRegs.MarkerSelect, 0x77773210);
+                    U2Write((ushort)CmRegs.LINK_RATE_HG, (ulong)LinkRate);
                 }
             }
         }
@@ -1000,7 +1000,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         public void SetEndingPowerLevel()
         {
             if (HasSession)
-                U2Write(0x0B, 0x3FF6);
+                U2Write((ushort)PlaybackRegs.EndingPower, 0x3FF6);
             return;
         }
 
@@ -1009,13 +1009,13 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             get
             {
                 if (HasSession)
-                    return Convert.ToBoolean(U2Read(0x0E));
+                    return Convert.ToBoolean(U2Read((ushort)PlaybackRegs.ZerosOnWaveformEnd));
                 return false;
             }
             set
             {
                 if (HasSession)
-                    U2Write(0x0E, Convert.ToUInt16(value));
+                    U2Write((ushort)PlaybackRegs.ZerosOnWaveformEnd, Convert.ToUInt16(value));
             }
         }
         public bool HWTriggerEnable
@@ -1031,7 +1031,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 if (HasSession)
                 {
                     PvdControl = PVD_Mask.Playback;
-                    U2Write(0x20, _SmbStart.SetBits(0, 1, Convert.ToUInt16(value)));
+                    U2Write(_SmbStart.Register, _SmbStart.SetBits(0, 1, Convert.ToUInt16(value)));
                     _Session.AppSignal0ToU2 = false;
                 }
             }
@@ -1040,51 +1040,51 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         public ulong Smb0Routing
         {
             get { return _SmbOutput.GetBits(0, 2); }
-            set { if (HasSession) U2Write(0x21, _SmbOutput.SetBits(0, 2, value)); }
+            set { if (HasSession) U2Write(_SmbOutput.Register, _SmbOutput.SetBits(0, 2, value)); }
         }
 
         public bool Smb0Polarity
         {
             get { return Convert.ToBoolean(_SmbOutput.GetBits(2, 1)); }
-            set { if (HasSession) U2Write(0x21, _SmbOutput.SetBits(2, 1, Convert.ToUInt64(value))); }
+            set { if (HasSession) U2Write(_SmbOutput.Register, _SmbOutput.SetBits(2, 1, Convert.ToUInt64(value))); }
         }
 
         public ulong Smb1Routing
         {
             get { return _SmbOutput.GetBits(4, 2); }
-            set { if (HasSession) U2Write(0x21, _SmbOutput.SetBits(4, 2, value)); }
+            set { if (HasSession) U2Write(_SmbOutput.Register, _SmbOutput.SetBits(4, 2, value)); }
         }
 
         public bool Smb1Polarity
         {
             get { return Convert.ToBoolean(_SmbOutput.GetBits(6, 1)); }
-            set { if (HasSession) U2Write(0x21, _SmbOutput.SetBits(6, 1, Convert.ToUInt64(value))); }
+            set { if (HasSession) U2Write(_SmbOutput.Register, _SmbOutput.SetBits(6, 1, Convert.ToUInt64(value))); }
         }
 
         public ulong Smb2Routing
         {
             get { return _SmbOutput.GetBits(8, 2); }
-            set { if (HasSession) U2Write(0x21, _SmbOutput.SetBits(8, 2, value)); }
+            set { if (HasSession) U2Write(_SmbOutput.Register, _SmbOutput.SetBits(8, 2, value)); }
         }
 
         public bool Smb2Polarity
         {
             get { return Convert.ToBoolean(_SmbOutput.GetBits(10,1)); }
-            set { if (HasSession) U2Write(0x21, _SmbOutput.SetBits(10, 1, Convert.ToUInt64(value))); }
+            set { if (HasSession) U2Write(_SmbOutput.Register, _SmbOutput.SetBits(10, 1, Convert.ToUInt64(value))); }
         }
         public ushort SmbDirection
         {
             get
             {
                 if (HasSession)
-                    return Convert.ToUInt16(U2Read(0x23));
+                    return Convert.ToUInt16(U2Read((ushort)PlaybackRegs.SmbDirection));
                 throw new Exception("Couldn't check SMB direction mask, no N5101A session.");
             }
             set
             {
                 if (HasSession)
                 {
-                    U2Write(0x23, value);
+                    U2Write((ushort)PlaybackRegs.SmbDirection, value);
                 }
             }
         }
@@ -1109,28 +1109,28 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         }
         public void PrepareDirectStreamToRam(long Length)
         {
-            U2Write(0x44, DRAMSize64);
-            U2Write(0x40, DRAMSize64 / 2);
-            U2Write(0x43, 0x02);
-            U2Write(0x48, 0);
-            U2Write(0x50, 0);
-            U2Write(0x45, 0);
+            U2Write((ushort)CaptureRegs.RAMsize, DRAMSize64);
+            U2Write((ushort)CaptureRegs.FIFOThreashhold, DRAMSize64 / 2);
+            U2Write((ushort)CaptureRegs.Sel_SnotD, 0x02);
+            U2Write((ushort)CaptureRegs.Source_Enable, 0);
+            U2Write((ushort)CaptureRegs.DRAM_En_Write, 0);
+            U2Write((ushort)CaptureRegs.DRAM_En_Read, 0);
 
             ulong SampleCount = Convert.ToUInt64(Length);
             ulong PrecedingRam = 0;
-            U2Write(0x3E, SampleCount + (1024 * 1024) * 2);
-            U2Write(0x3D, PrecedingRam);
+            U2Write((ushort)CaptureRegs.DRAM_Pos_Trig_Count, SampleCount + (1024 * 1024) * 2);
+            U2Write((ushort)CaptureRegs.DRAM_Pre_Trig_Count, PrecedingRam);
 
-            U2Write(0x4C, 4);
-            U2Write(0x4E, 0);
-            U2Write(0x4D, 0);
+            U2Write((ushort)CaptureRegs.TriggerSelect, 4);
+            U2Write((ushort)CaptureRegs.TriggerHoldOff, 0);
+            U2Write((ushort)CaptureRegs.TrigCompData, 0);
 
-            U2Write(0x49, 0x80);
-            U2Write(0x49, 0x04);
-            U2Write(0x49, 0x08);
-            U2Write(0x49, 0x40); System.Threading.Thread.Sleep(10);
-            U2Write(0x50, 0x01);
-            U2Write(0x45, 0x01);
+            U2Write((ushort)CaptureRegs.ResetSubSystems, (ulong)ResetSignals.DRAM);
+            U2Write((ushort)CaptureRegs.ResetSubSystems, (ulong)ResetSignals.TriggerA);
+            U2Write((ushort)CaptureRegs.ResetSubSystems, (ulong)ResetSignals.TriggerB);
+            U2Write((ushort)CaptureRegs.ResetSubSystems, (ulong)ResetSignals.PCI_FIFO); System.Threading.Thread.Sleep(10);
+            U2Write((ushort)CaptureRegs.DRAM_En_Write, 0x01);
+            U2Write((ushort)CaptureRegs.DRAM_En_Read, 0x01);
             PvdControl = PVD_Mask.Capture;
         }
 
@@ -1142,19 +1142,19 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             if ((value != _capSrcState))
             {
                 _capSrcState = value;
-                U2Write(0x48, 0x00);
+                U2Write((ushort)CaptureRegs.Source_Enable, 0x00);
                 System.Threading.Thread.Sleep(1);
                 if (value == false)
                 {
-                    U2Write(0x48, Convert.ToUInt16(value));
+                    U2Write((ushort)CaptureRegs.Source_Enable, Convert.ToUInt16(value));
                 }
-                U2Write(0x49, 0x80);
-                U2Write(0x49, 0x04);
-                U2Write(0x49, 0x08);
-                U2Write(0x49, 0x40);
+                U2Write((ushort)CaptureRegs.ResetSubSystems, (ulong)ResetSignals.DRAM);
+                U2Write((ushort)CaptureRegs.ResetSubSystems, (ulong)ResetSignals.TriggerA);
+                U2Write((ushort)CaptureRegs.ResetSubSystems, (ulong)ResetSignals.TriggerB);
+                U2Write((ushort)CaptureRegs.ResetSubSystems, (ulong)ResetSignals.PCI_FIFO);
                 if (value == true)
                 {
-                    U2Write(0x48, Convert.ToUInt16(value));
+                    U2Write((ushort)CaptureRegs.Source_Enable, Convert.ToUInt16(value));
                 }
             }
             }
@@ -1178,7 +1178,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 ulong bitmask = 0x0000000100000000;
                 ulong word64;
                 ulong Length163 = 0x00000000;
-                word64 = U2Read(0x3A);
+                word64 = U2Read((ushort)CaptureRegs.SRAM_FIFO_State);
                 if ((word64 & bitmask) != 0)
                 {
                     Length163 = (word64 & 0x00000000FFFFFFFF);
@@ -1792,7 +1792,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 uint[] rwAddr = new uint[2];
                 _DemodOutputAddr.Initialize(_Session);
-                U2Read(0x6B);
+                U2Read(_DemodOutputAddr.Register);
                 rwAddr[0] = (uint)_DemodOutputAddr.GetBits(0, 32);
                 rwAddr[1] = (uint)_DemodOutputAddr.GetBits(32, 32);
                 return rwAddr;
@@ -2039,7 +2039,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         /// </summary>
         public void StartCmSend()
         {
-            U2Write(0x57, 0x01);
+            U2Write((ushort)CmRegs.CM_TX_MUX, 0x01);
         }
 
         /// <summary>
@@ -2047,7 +2047,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         /// </summary>
         public void StartCmCaptureOnly()
         {
-            U2Write(0x57, 0x02);
+            U2Write((ushort)CmRegs.CM_TX_MUX, 0x02);
         }
 
         public IAsyncResult BeginCmDownlink(ref StreamingBuffer buf, int offset, int count)
@@ -2070,15 +2070,15 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         public void PreCmDownlink()
         {
             GpioEnable = true;
-            U2Write(0x57, 0x00);
-            U2Write(0x52, 0x4);
+            U2Write((ushort)CmRegs.CM_TX_MUX, 0x00);
+            U2Write((ushort)CmRegs.HG_MODE_SEL, 0x4);
             GpioEnable = false;
         }
 
         public void PostCmDownlink()
         {
             GpioEnable = true;
-            U2Write(0x52, 0x0);
+            U2Write((ushort)CmRegs.HG_MODE_SEL, 0x0);
             GpioEnable = false;
         }
 
@@ -2087,9 +2087,9 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         /// </summary>
         public void ResetCm()
         {
-            U2Write(0x58, 0x01);
+            U2Write((ushort)CmRegs.CM_TX_RESET, 0x01);
             System.Threading.Thread.Sleep(10);
-            U2Write(0x58, 0x00);
+            U2Write((ushort)CmRegs.CM_TX_RESET, 0x00);
         }
 
         #endregion
@@ -2167,7 +2167,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                int v = Convert.ToUInt16(CpriRead(0xCB));
+                int v = Convert.ToUInt16(CpriRead((ushort)CmRegs.RX_TRIG_PATTERN));
                 if (LinkRate != Rate.R614_4)
                     v = ((v & HIGHER_BYTE_MASK) >> 8) + ((v & LOWER_BYTE_MASK) << 8);
                 return (ushort)v;
@@ -2185,7 +2185,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 else
                     v = value;
 
-                U2Write(0xCB, (ulong)v);
+                U2Write((ushort)CmRegs.RX_TRIG_PATTERN, (ulong)v);
             }
         }
 
@@ -2201,15 +2201,15 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             CmUplinkState = true;
             System.Threading.Thread.Sleep(10);
             U2Write(0x8787, 0x05);
-            U2Write(0x52, 0x05);
+            U2Write((ushort)CmRegs.HG_MODE_SEL, 0x05);
         }
 
         public void PostCmUplink()
         {
             GpioEnable = true;
-            U2Write(0x52, 0x0);
+            U2Write((ushort)CmRegs.HG_MODE_SEL, 0x0);
             U2Write(0x8787, 0x0);
-            U2Write(0x57, 0x0);
+            U2Write((ushort)CmRegs.CM_TX_MUX, 0x0);
             CmUplinkState = false;
             GpioEnable = false;
             ResetCm();
@@ -2247,7 +2247,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         /// </summary>
         public IAsyncResult BeginStatus()
         {
-            return BeginReadRegister(0x2F);
+            return BeginReadRegister((ushort)PlaybackRegs.DramStatus);
         }
 
         /// <summary>
@@ -2296,7 +2296,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 iasr = null;
 
-                iasr = BeginWriteRegister(0x51, Convert.ToUInt64(true));
+                iasr = BeginWriteRegister((ushort)Misc.CPLD_GPIO_EN, Convert.ToUInt64(true));
                 if (iasr != null)
                     EndWriteRegister(iasr);
 
@@ -2320,7 +2320,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 if (iasr != null)
                     _hdlcRate.Value = EndReadRegister(iasr);
 
-                iasr = BeginReadRegister(0x3A);
+                iasr = BeginReadRegister((ushort)CaptureRegs.SRAM_FIFO_State);
                 if (iasr != null)
                     _overflowError = ((EndReadRegister(iasr) & 0x0000000100000000) != 0);
 
@@ -2336,7 +2336,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 if (iasr != null)
                     _alarmStatus.Value = EndReadRegister(iasr);
 
-                iasr = BeginWriteRegister(0x51, Convert.ToUInt64(false));
+                iasr = BeginWriteRegister((ushort)Misc.CPLD_GPIO_EN, Convert.ToUInt64(false));
                 if (iasr != null)
                     EndWriteRegister(iasr);
             }
@@ -2359,27 +2359,27 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     ExternalCpriBitFileLoad();
                     GpioEnable = true;
 
-                    U2Write(0xC2, 0x02);
+                    U2Write(_xCpriReset.Register, 0x02);
                     System.Threading.Thread.Sleep(10);
-                    U2Write(0xC2, 0x00);
+                    U2Write(_xCpriReset.Register, 0x00);
 
                     if (_referenceClockControl.Serdes == SerdesType.SERDES_1)
                     {
-                        U2Write(0xA7, 0x0L);
+                        U2Write(_serdes1Control.Register, 0x0L);
                         U2Write(_linkRate.Register, 0x01D4);
                         U2Write(_linkWidth.Register, 0x1000);
-                        U2Write(0xB, 0x0);
+                        U2Write((ushort)PlaybackRegs.EndingPower, 0x0);
                         U2Write(_serdes2Control.Register, 0x25);
-                        U2Write(0x9, 0x77773210);
+                        U2Write((ushort)PlaybackRegs.MarkerSelect, 0x77773210);
                     }
                     else
                     {
-                        U2Write(0xA8, 0x0L);
+                        U2Write(_serdes2Control.Register, 0x0L);
                         U2Write(_linkRate.Register, 0x01D0);
                         U2Write(_linkWidth.Register, 0x1000);
-                        U2Write(0xB, 0x0);
-                        U2Write(0xA7, 0x0438);
-                        U2Write(0x9, 0x77773210);
+                        U2Write((ushort)PlaybackRegs.EndingPower, 0x0);
+                        U2Write(_serdes1Control.Register, 0x0438);
+                        U2Write((ushort)PlaybackRegs.MarkerSelect, 0x77773210);
 
                         PMCS_write(0xD002, _d002_val); // x4 bonding, x16 bonding is the value too
                         PMCS_write(0xD003, 0x00);
@@ -2395,10 +2395,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     GpioEnable = true;
                     U2Write(_refClk.Register, 0x1000);
                     U2Write(_linkWidth.Register, 0x1000);
-                    U2Write(0xB, 0x0);
+                    U2Write((ushort)PlaybackRegs.EndingPower, 0x0);
                     U2Write(_linkRate.Register, 0x0194);
                     U2Write(_serdes2Control.Register, 0x25);
-                    U2Write(0x9, 0x77773210);
+                    U2Write((ushort)PlaybackRegs.MarkerSelect, 0x77773210);
                     GpioEnable = false;
 
                 }
@@ -2414,22 +2414,22 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         #region PMC-Sierra specific methods for changing the TX over-sampling rate
         private void PMCS_write(ushort reg, ulong val)
         {
-            U2Write(0xC0, reg);
-            U2Write(0xBD, 0x14);
+            U2Write(_serdes1MdioAddr.Register, reg);
+            U2Write(_serdes1MdioControl.Register, 0x14);
             System.Threading.Thread.Sleep(5);
-            U2Write(0xBE, val);
+            U2Write(_serdes1MdioWrite.Register, val);
             System.Threading.Thread.Sleep(5);
-            U2Write(0xBD, 0x15);
+            U2Write(_serdes1MdioControl.Register, 0x15);
         }
 
         private ulong PMCS_read(ushort reg)
         {
-            U2Write(0xC0, reg);
-            U2Write(0xBD, 0x14);
+            U2Write(_serdes1MdioAddr.Register, reg);
+            U2Write(_serdes1MdioControl.Register, 0x14);
             System.Threading.Thread.Sleep(5);
-            U2Write(0xBD, 0x17);
+            U2Write(_serdes1MdioControl.Register, 0x17);
             System.Threading.Thread.Sleep(5);
-            return U2Read(0xBF);
+            return U2Read(_serdes1MdioRead.Register);
         }
         #endregion
 
@@ -2494,7 +2494,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             set
             {
                 CpriWrite(_linkRate.Register, _linkRate.SetBits(4, 2, (ulong)value));
-                U2Write(0x55, (ulong)value);
+                U2Write((ushort)CmRegs.LINK_RATE_HG, (ulong)value);
             }
         }
 
@@ -3660,20 +3660,20 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         public bool CrpiSelfTestN5103Loaded()
         {
             // modify the scratch register
-            CpriWrite(0xA1, 0xFFFF);
+            CpriWrite((ushort)Misc.CPRI_U2_TEST, 0xFFFF);
 
             // read it back
-            ulong val = CpriRead(0xA1);
+            ulong val = CpriRead((ushort)Misc.CPRI_U2_TEST);
 
             // check it
             if (val != 0xFFFF)
                 return false;
 
             // modify the scratch register
-            CpriWrite(0xA1, 0x0);
+            CpriWrite((ushort)Misc.CPRI_U2_TEST, 0x0);
 
             // read it back
-            val = CpriRead(0xA1);
+            val = CpriRead((ushort)Misc.CPRI_U2_TEST);
 
             // check it
             if (val != 0x0)
@@ -3690,7 +3690,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                ulong val = CpriRead(0xC1);
+                ulong val = CpriRead((ushort)Misc.CPRI_U2_VER);
                 ulong bitMask = 0x0000FFFF;
                 ulong valMasked = val & bitMask;
 
@@ -3707,7 +3707,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 try
                 {
-                    ulong val = U2Read(0xA0);
+                    ulong val = U2Read((ushort)Misc.CPRI_U2_TIME);
                     int year = 2000 + Convert.ToInt32((val & 0xF000) >> 12);
                     int month = Convert.ToInt32((val & 0x0F00) >> 8);
                     int day = Convert.ToInt32(val & 0xFF);

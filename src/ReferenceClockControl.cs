@@ -442,7 +442,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 val = val & (ulong)0xfffc;// these are the bits to master the user selected bits
                 write(154, val);
 
-                val = read(169);
+                val = read((ushort)ReferenceClock.REF_DATA_REG);
                 val = (ulong)(_aux_R & 0x0fff);
                 switch (_aux_R_REG)
                 {
@@ -456,7 +456,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                         val = val | 0x4000;
                         break;
                 }
-                write(169, val);
+                write((ushort)ReferenceClock.REF_DATA_REG, val);
             }
         }
 
@@ -474,7 +474,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 val = val & (ulong)0xfffc;// these are the bits to master the user selected bits
                 write(154, val);
 
-                val = read(169);
+                val = read((ushort)ReferenceClock.REF_DATA_REG);
                 val = val & (ulong)0xf000; // this is the top four to mask off the aux
                 switch (_aux_R_REG)
                 {
@@ -489,7 +489,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                         break;
                 }
                 val = val | (ulong)(_aux_R & 0x0fff);
-                write(169, val);
+                write((ushort)ReferenceClock.REF_DATA_REG, val);
 
                 AUX_N_REG = (int)(576000000.0 * _aux_R / _referenceFrequencyValue);
             }
@@ -752,32 +752,32 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         private ulong read(UInt16 address)
         {
             System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
-            HgRealHw.U2Write((UInt16)0x51, 1); // tri-state all drivers by default
+            HgRealHw.U2Write((ushort)Misc.CPLD_GPIO_EN, 1); // tri-state all drivers by default
             System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
             ulong returnValue;
 
             if (address == 155)
-                returnValue =  HgRealHw.U2Read(169);
+                returnValue =  HgRealHw.U2Read((ushort)ReferenceClock.REF_DATA_REG);
             else if (address == 154)
                 returnValue = HgRealHw.U2Read(195);
             else if (address == 153)
-                returnValue = HgRealHw.U2Read(170);
+                returnValue = HgRealHw.U2Read((ushort)ReferenceClock.REF_CLK_REG);
             else if (address == 152)
-                returnValue = HgRealHw.U2Read(178);
+                returnValue = HgRealHw.U2Read((ushort)Misc.STATUS_MONITOR);
             else
                 returnValue = HgRealHw.U2Read(address);
             System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
-            HgRealHw.U2Write((UInt16)0x51, 0); // enable all drivers
+            HgRealHw.U2Write((ushort)Misc.CPLD_GPIO_EN, 0); // enable all drivers
             return returnValue;
         }
 
         private void write(ushort address, ulong val)
         {
-            HgRealHw.U2Write((UInt16)0x51, 1); // tri-state all drivers by default
+            HgRealHw.U2Write((ushort)Misc.CPLD_GPIO_EN, 1); // tri-state all drivers by default
             System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
             if (address == 155)
             {
-                HgRealHw.U2Write(169, val);
+                HgRealHw.U2Write((ushort)ReferenceClock.REF_DATA_REG, val);
             }
             else if (address == 154)
             {
@@ -785,18 +785,18 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             }
             else if (address == 153)
             {
-                HgRealHw.U2Write(170, val);
+                HgRealHw.U2Write((ushort)ReferenceClock.REF_CLK_REG, val);
             }
             else if (address == 152)
             {
-                HgRealHw.U2Write(178, val);
+                HgRealHw.U2Write((ushort)Misc.STATUS_MONITOR, val);
             }
             else
             {
                 HgRealHw.U2Write(address, val);
             }
             System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
-            HgRealHw.U2Write((UInt16)0x51, 0); // enable all drivers
+            HgRealHw.U2Write((ushort)Misc.CPLD_GPIO_EN, 0); // enable all drivers
         }
 
         public void SendAllRegisters()
