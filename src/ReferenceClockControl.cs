@@ -8,7 +8,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
     {
         #region Variable Declaration
 
-        private int _kRateValue = (int)10; // default is 10, but some serdes are 20
+        private int _kRateValue = 10; // default is 10, but some serdes are 20
 
         private Rate _linkRate;
         private double _linkRateValue;
@@ -119,7 +119,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             set
             {
                 _linkRateValue = value;
-                ReferenceClockFrequency = _linkRateValue / (double)_kRateValue;
+                ReferenceClockFrequency = _linkRateValue / _kRateValue;
             }
         }
 
@@ -148,7 +148,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             set
             {
                 _kRateValue = value;
-                ReferenceClockFrequency = _linkRateValue / (double)_kRateValue;
+                ReferenceClockFrequency = _linkRateValue / _kRateValue;
             }
         }
 
@@ -439,7 +439,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _aux_R_REG = value;
                 ulong val = read(154); // first write to the control register to set bits
-                val = val & (ulong)0xfffc;// these are the bits to master the user selected bits
+                val = val & 0xfffc;// these are the bits to master the user selected bits
                 write(154, val);
 
                 val = read((ushort)ReferenceClock.REF_DATA_REG);
@@ -471,21 +471,21 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 // need to set the divider value for the aux and the N counters
                 _aux_R = value;
                 ulong val = read(154); // first write to the control register to set bits
-                val = val & (ulong)0xfffc;// these are the bits to master the user selected bits
+                val = val & 0xfffc;// these are the bits to master the user selected bits
                 write(154, val);
 
                 val = read((ushort)ReferenceClock.REF_DATA_REG);
-                val = val & (ulong)0xf000; // this is the top four to mask off the aux
+                val = val & 0xf000; // this is the top four to mask off the aux
                 switch (_aux_R_REG)
                 {
                     case AUX_R_REGType.HighOutput:
-                        val = (ulong)0x1000;
+                        val = 0x1000;
                         break;
                     case AUX_R_REGType.MainLockDetect:
-                        val = (ulong)0x2000;
+                        val = 0x2000;
                         break;
                     case AUX_R_REGType.AuxLockDetect:
-                        val = (ulong)0x4000;
+                        val = 0x4000;
                         break;
                 }
                 val = val | (ulong)(_aux_R & 0x0fff);
@@ -505,8 +505,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _aux_N_REG = value;
                 ulong val = read(154);
-                val = val & (ulong)0xfffc;
-                val |= (ulong)1; // these are the bits to master the user selected bits
+                val = val & 0xfffc;
+                val |= 1; // these are the bits to master the user selected bits
                 write(154, val);
 
                 write(155, (ulong)_aux_N_REG);
@@ -523,14 +523,14 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _cp_WD = value;
                 ulong val = read(154); // writing to control register first to access the divider
-                val = val & (ulong)0xfffc;// these are the bits to master the user selected bits
-                val = val | (ulong)2;
+                val = val & 0xfffc;// these are the bits to master the user selected bits
+                val = val | 2;
                 write(154, val);
 
                 val = read(155);
-                val = val & (ulong)0x0fff;
+                val = val & 0x0fff;
                 val = (ulong)(_cp_WD << 12); // set the cp_wd bits
-                val |= (ulong)(_main_R) & (ulong)0x0fff;
+                val |= (ulong)(_main_R) & 0x0fff;
                 write(155, val);
             }
         }
@@ -545,14 +545,14 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _main_R = value;
                 ulong val = read(154); // writing to control register first to access the divider
-                val = val & (ulong)0xfffc;// these are the bits to master the user selected bits
-                val = val | (ulong)2;
+                val = val & 0xfffc;// these are the bits to master the user selected bits
+                val = val | 2;
                 write(154, val);
 
                 // set the reference divider
                 val = read(155);
                 val = (ulong)(_cp_WD << 12); // set the cp_wd bits
-                val |= (ulong)(_main_R) & (ulong)0x0fff;
+                val |= (ulong)(_main_R) & 0x0fff;
                 write(155, val);
                 MAIN_N_REG = (int)(614400000.0 * _main_R / _referenceFrequencyValue);
             }
@@ -568,8 +568,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _main_N_REG = value;
                 ulong val = read(154);
-                val = val & (ulong)0xfffc;
-                val |= (ulong)3; // these are the bits to master the user selected bits
+                val = val & 0xfffc;
+                val |= 3; // these are the bits to master the user selected bits
                 write(154, val);
 
                 write(155, (ulong)_main_N_REG);
@@ -586,7 +586,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _aux_PLL_ENABLE_REG = value;
                 ulong val = read(153);
-                val = val & (ulong)0xffef;
+                val = val & 0xffef;
                 val = val | (ulong)(_aux_PLL_ENABLE_REG << 4);
                 write(153, val);
             }
@@ -602,7 +602,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _main_PLL_ENABLE_REG = value;
                 ulong val = read(153);
-                val = val & (ulong)0xfff7;
+                val = val & 0xfff7;
                 val = val | (ulong)(_main_PLL_ENABLE_REG << 3);
                 write(153, val);
             }
@@ -618,7 +618,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _ref_CLK_RESET_REG = value;
                 ulong val = read(153);
-                val = val & (ulong)0xfffc;
+                val = val & 0xfffc;
                 val = val | ((ulong)(3 - _ref_CLK_RESET_REG));
                 write(153, val);
             }
@@ -634,7 +634,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _ref_CLK_SOURCE_REG = value;
                 ulong val = read(153);
-                val = val & (ulong)0xefff;
+                val = val & 0xefff;
                 val = val | (ulong)(_ref_CLK_SOURCE_REG << 12);
                 write(153, val);
             }
@@ -650,7 +650,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _vco_OUT_DIV1_B_REG = value;
                 ulong val = read(153);
-                val = val & (ulong)0xfcff;
+                val = val & 0xfcff;
                 val = val | (ulong)(_vco_OUT_DIV1_B_REG << 8);
                 write(153, val);
             }
@@ -666,7 +666,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _vco_OUT_DIV2_A_REG = value;
                 ulong val = read(153);
-                val = val & (ulong)0xf3ff;
+                val = val & 0xf3ff;
                 val = val | (ulong)(_vco_OUT_DIV2_A_REG << 10);
                 write(153, val);
             }
@@ -682,7 +682,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 _ref_FREQ_SRC_SEL_REG = value;
                 ulong val = read(153);
-                val = val & (ulong)0xfffb;
+                val = val & 0xfffb;
                 val = val | (ulong)(_ref_FREQ_SRC_SEL_REG << 2);
                 write(153, val);
             }
@@ -720,7 +720,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 nhibits = nhibits << 2;
 
                 // add 01 as lower order bits
-                nhibits = nhibits | (ulong)(0x01);
+                nhibits = nhibits | 0x01;
 
                 // now there are two more reserved bits to be added
                 nhibits = nhibits << 2; //(second bit is for odd divider, always 0 in this case)
@@ -728,10 +728,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 // kick it off now
                 write(195, nhibits);
 
-                ulong nlowbits = n & (ulong)0x0007;
+                ulong nlowbits = n & 0x0007;
 
                 // the rest of bits shift up by three
-                ulong middlebits = n & (ulong)0xfff8;
+                ulong middlebits = n & 0xfff8;
                 middlebits = middlebits << 3;
 
                 // and other lower order bits here
@@ -801,7 +801,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
         public void SendAllRegisters()
         {
-            write(153, (ulong)0);
+            write(153, 0);
             AUX_R_REG = _aux_R_REG;
             AUX_R = _aux_R;
             AUX_N_REG = _aux_N_REG;
