@@ -266,7 +266,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             for (int index = 0; index < 11; index++)
             {
                 byte high = rom.Read((byte)(index * 2));
-                ushort val16 = (ushort)high;
+                ushort val16 = high;
                 val16 <<= 8;
                 byte low = rom.Read((byte)((index * 2) + 1));
                 val16 |= low;
@@ -279,7 +279,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             for (int index = 0; index < 10; index++)
             {
                 byte high = rom.Read((byte)((index * 2) + 22));
-                ushort val16 = (ushort)high;
+                ushort val16 = high;
                 val16 <<= 8;
                 byte low = rom.Read((byte)((index * 2) + 1 + 22));
                 val16 |= low;
@@ -3196,8 +3196,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     {
                         index = index - 1;
                     }
-                    uint back = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][1][index];
-                    uint max = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][0][index];
+                    uint back = _markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][1][index];
+                    uint max = _markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][0][index];
 
                     fullValue -= back;
                     if ((int)fullValue < 0)
@@ -3215,8 +3215,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 {
                     index = index - 1;
                 }
-                uint back = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][1][index];
-                uint max = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][0][index];
+                uint back = _markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][1][index];
+                uint max = _markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][0][0][index];
 
                 /*
                  * When marker delay equals to 0, no delay applied to marker
@@ -3319,8 +3319,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                     {
                         index = index - 1;
                     }
-                    uint back = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][1][index];
-                    uint max = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][0][index];
+                    uint back = _markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][1][index];
+                    uint max = _markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][0][index];
 
                     fullValue -= back;
                     if ((int)fullValue < 0)
@@ -3339,8 +3339,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 {
                     index = index - 1;
                 }
-                uint back = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][1][index];
-                uint max = (uint)_markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][0][index];
+                uint back = _markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][1][index];
+                uint max = _markerOffsetLookup[(int)(this.LinkSfp)][(int)this.LinkRate][1][0][index];
 
                 /*
                 * When marker delay equals to 0, no delay applied to marker

@@ -20,8 +20,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         private CmUplinkTriggerMode _cmUplinkTrigMode;
         private bool _cmUplinkState;
         private bool _overflowError;
-        private ulong _smbControl = (ulong)0x0;
-        private ulong _gpioControl = (ulong)0x0;
+        private ulong _smbControl = 0x0;
+        private ulong _gpioControl = 0x0;
         private ulong _demodReg103L;
         private ulong _demodReg104L;
         private ulong _demodReg105L;

@@ -16,7 +16,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
         public UInt64 GetBits(int indx, int nBits)
         {
-            UInt64 temp = (UInt64)(_val >> indx);
+            UInt64 temp = _val >> indx;
             UInt64 mask = nBits == 64 ? UInt64.MaxValue : ~(UInt64.MaxValue << nBits);
             return temp & mask;
         }

@@ -59,7 +59,7 @@ public class SystemAPI
 			if ( ok == false && errcode != 0 ) 
 				return -1;
 
-			long FreeBytes = (long)bps * (long)spc * nofc;
+			long FreeBytes = (long)bps * spc * nofc;
 
 			return FreeBytes;
 		}
