@@ -366,8 +366,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 if (HgRealHw.HasSession)
                 {
-                    UInt64 ret = HgRealHw.U2Read((ushort)PlaybackRegs.UpsampleRate);
-                    return ret;
+                    return HgRealHw.U2Read((ushort)PlaybackRegs.UpsampleRate);
                 }
                 return UInt64.MaxValue;
             }

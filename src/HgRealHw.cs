@@ -1174,17 +1174,15 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                ulong ret;
                 ulong bitmask = 0x0000000100000000;
                 ulong word64;
-                ulong Length163 = 0x00000000;
+                ulong validSamples = 0x00000000;
                 word64 = U2Read((ushort)CaptureRegs.SRAM_FIFO_State);
                 if ((word64 & bitmask) != 0)
                 {
-                    Length163 = (word64 & 0x00000000FFFFFFFF);
+                    validSamples = (word64 & 0x00000000FFFFFFFF);
                 }
-                ret = Length163;
-                return ret;
+                return validSamples;
             }
         }
 
@@ -2487,8 +2485,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         {
             get
             {
-                Rate r = (Rate)_linkRate.GetBits(4, 2);
-                return r;
+                return (Rate)_linkRate.GetBits(4, 2);
 
             }
             set
