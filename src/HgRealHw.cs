@@ -61,7 +61,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         private double _phaseMultiplier;
         private uint[][][][][] _markerOffsetLookup;
         private double[][][][][] _triggerCorrectionLookup;
-        bool _testing = false;
+        bool _u2Configured = false;
         private TimeSpan _timeSpan;
         private N5101AResource _N5101A;
         private static N5101ASession _Session;
@@ -335,13 +335,13 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 if (resetImage == null)
                     throw new Exception("Failed to load the N5101A fpga reset image!");
 
-                if (_testing)
+                if (_u2Configured)
                 {
                     U2Write(0x8686, 0x0);
                 }
                 else
                 {
-                    _testing = true;
+                    _u2Configured = true;
                 }
                 _Session.IsLocked = true;
                 _Session.ConfigureU2(resetImage, Convert.ToInt32(resetImage.Length));
@@ -2190,7 +2190,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         public void PreCmUplink(CmUplinkTriggerMode trigMode, ushort trigPattern)
         {
             GpioEnable = true;
-            ResetCmReceiveCoutner();
+            ResetCmReceiveCounter();
             CmTriggerMode = trigMode; // enable trigger if in trigger mode
             System.Threading.Thread.Sleep(10);
             // set the pattern
@@ -2215,7 +2215,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         /// <summary>
         /// This method resets the CM receive data counter.
         /// </summary>
-        private void ResetCmReceiveCoutner()
+        private void ResetCmReceiveCounter()
         {
             U2Write(_xCpriReset.Register, _xCpriReset.SetBits(0x07, 1, 0x1));
             U2Write(_xCpriReset.Register, _xCpriReset.SetBits(0x07, 1, 0x0));

@@ -62,7 +62,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         private bool _serdes1DspPreEmp;
         private bool _serdes1DspEqualization;
         private bool _serdes1Loopback;
-        private int _serdes1AmplituedControl;
+        private int _serdes1AmplitudeControl;
         private uint _serdes1MdioControl;
         private uint _serdes2Control;
         private bool _serdes2Reset;
@@ -993,8 +993,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
         public int AmplitudeControl
         {
-            get { return _serdes1AmplituedControl; }
-            set { _serdes1AmplituedControl = value; }
+            get { return _serdes1AmplitudeControl; }
+            set { _serdes1AmplitudeControl = value; }
         }
 
         public ushort Serdes1Status
