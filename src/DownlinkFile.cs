@@ -63,7 +63,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         internal bool IsWaveformSelected()
         {
             
-            if (_file == null || _file.FullName.ToString().Length == 0)
+            if (_file == null || _file.FullName.Length == 0)
                 return false;
             else
                 return true;

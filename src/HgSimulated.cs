@@ -198,7 +198,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
         public uint DRAMSize64
         {
-            get { return (uint)1024 * 1024 * 256; }
+            get { return (uint)RAMSizes.DRAM; }
             set { }
         }
 
