@@ -714,6 +714,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                         {
                             throw new Exception("Failed to cancel write reg: " + e.Message);
                         }
+                        throw new Exception("Timed out writing register " + reg.ToString());
                     }
                 }
                 else
@@ -2062,6 +2063,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             catch (Exception)
             {
                 Console.WriteLine("end stream to failed");
+                throw;
             }
         }
 
