@@ -86,6 +86,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 if (!File.Exists(value))
                 {
                     _file = null;
+                    CloseStream();
                     return;
                 }
 
@@ -95,6 +96,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 if (_file.Length < 1000)
                 {
                     _file = null;
+                    CloseStream();
                     return;
                 }
                 
@@ -530,12 +532,16 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 int bytes = data.Length; 
 
                 StreamingBuffer dmaBuf = HgRealHw.Session.AllocStreamingBuffer(bytes);
+                try
+                {
+                    System.Array.Copy(data, 0, dmaBuf.Bytes, dmaBuf.Offset, dmaBuf.Length);
 
-                System.Array.Copy(data, 0, dmaBuf.Bytes, dmaBuf.Offset, dmaBuf.Length);
-
-                HgRealHw.Session.StreamToU2(dmaBuf);
-
-                dmaBuf.Free();
+                    HgRealHw.Session.StreamToU2(dmaBuf);
+                }
+                finally
+                {
+                    dmaBuf.Free();
+                }
 
 
                 #endregion

@@ -307,10 +307,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         private bool ConfigureFpga()
         {
             bool ret = true;
+            Stream bitstream = null, resetImage = null;
             try
             {
                 Assembly asmbl = Assembly.GetExecutingAssembly();
-                Stream bitstream;
                 if ((_imageNameU2 == null) || (string.Empty == _imageNameU2))
                 {
                     string resName;
@@ -331,7 +331,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 }
                 if (bitstream == null)
                     throw new Exception("Failed to load the N5101A fpga image!");
-                Stream resetImage = asmbl.GetManifestResourceStream("Agilent.BasebandStudio.N5103.Hardware.U2ImageForDRAM.bit");
+                resetImage = asmbl.GetManifestResourceStream("Agilent.BasebandStudio.N5103.Hardware.U2ImageForDRAM.bit");
                 if (resetImage == null)
                     throw new Exception("Failed to load the N5101A fpga reset image!");
 
@@ -362,6 +362,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             }
             catch (Exception e)
             {
+                if (bitstream != null)
+                    bitstream.Close();
+                if (resetImage != null)
+                    resetImage.Close();
                 _Session.IsLocked = false;
                 Console.WriteLine(e.Message);
                 return false;
@@ -403,10 +407,10 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         private bool ConfigureCpriFpgaInternal()
         {
             long len;
+            Stream bitstream = null;
             try
             {
                 Assembly asmbl = Assembly.GetExecutingAssembly();
-                Stream bitstream;
 
                 if ((_imageNameCpri != null) && ("" != _imageNameCpri))
                     bitstream = new FileStream(_imageNameCpri, FileMode.Open);
@@ -468,6 +472,8 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             }
             catch (Exception e)
             {
+                if (bitstream != null)
+                    bitstream.Close();
                 Console.WriteLine(e.Message);
                 return false;
             }

@@ -178,6 +178,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
         public void Dispose()
         {
+            Finalize();
         }
 
         public bool ResetGasket()

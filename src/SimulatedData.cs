@@ -20,7 +20,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             try
             {
                 //preload the stream
-                FileStream fs = new FileStream(_FileName, FileMode.Open, FileAccess.Read);
+                using FileStream fs = new FileStream(_FileName, FileMode.Open, FileAccess.Read);
                 _memStream = new MemoryStream(length);
                 int readLength=0;
                 while (fs.Position < fs.Length)

@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Agilent.BasebandStudio.N5101A;
 using Agilent.BasebandStudio.N5103.Hardware;
 using Xunit;
@@ -54,6 +56,29 @@ namespace N5103.Hardware.Tests
                 hw.EndUplink(hw.BeginUplink(ref buf, 0, 40));
                 Assert.Equal(data.Take(40), buf.Bytes);
                 Assert.True(hw.IsSimulatedDataAvail());
+
+                hw.Dispose();
+                N5101ASession session = (N5101ASession)typeof(HgSimulated).GetField("_session", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hw);
+                Assert.False(session.IsOpen);
+            }
+            finally
+            {
+                File.Delete(besideLibrary);
+            }
+        }
+
+        [Fact]
+        public void AFailedOpenOfTheSimulatedDataLeavesTheFileFree()
+        {
+            string besideLibrary = Path.Combine(Path.GetDirectoryName(typeof(HgSimulated).Assembly.Location), "SimulatedData.bin");
+            File.WriteAllBytes(besideLibrary, new byte[80]);
+            try
+            {
+                HgSimulated hw = new HgSimulated(true);
+                hw.PrepareDirectStreamToRam(-1);
+
+                Assert.Throws<Exception>(() => hw.EnableCaptureSource = true);
+                new FileStream(besideLibrary, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
             finally
             {
