@@ -749,11 +749,22 @@ namespace Agilent.BasebandStudio.N5103.Hardware
 
         #region RegisterAccess
 
+        /// <summary>
+        /// Waits the ten ticks (1 us) that the drivers take to settle; Thread.Sleep cannot wait less than a millisecond.
+        /// </summary>
+        private static void settle()
+        {
+            long start = System.Diagnostics.Stopwatch.GetTimestamp();
+            while (System.Diagnostics.Stopwatch.GetElapsedTime(start) < TimeSpan.FromTicks(10))
+            {
+            }
+        }
+
         private ulong read(UInt16 address)
         {
-            System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
+            settle();
             HgRealHw.U2Write((ushort)Misc.CPLD_GPIO_EN, 1); // tri-state all drivers by default
-            System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
+            settle();
             ulong returnValue;
 
             if (address == 155)
@@ -766,7 +777,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
                 returnValue = HgRealHw.U2Read((ushort)Misc.STATUS_MONITOR);
             else
                 returnValue = HgRealHw.U2Read(address);
-            System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
+            settle();
             HgRealHw.U2Write((ushort)Misc.CPLD_GPIO_EN, 0); // enable all drivers
             return returnValue;
         }
@@ -774,7 +785,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
         private void write(ushort address, ulong val)
         {
             HgRealHw.U2Write((ushort)Misc.CPLD_GPIO_EN, 1); // tri-state all drivers by default
-            System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
+            settle();
             if (address == 155)
             {
                 HgRealHw.U2Write((ushort)ReferenceClock.REF_DATA_REG, val);
@@ -795,7 +806,7 @@ namespace Agilent.BasebandStudio.N5103.Hardware
             {
                 HgRealHw.U2Write(address, val);
             }
-            System.Threading.Thread.Sleep(TimeSpan.FromTicks(10));
+            settle();
             HgRealHw.U2Write((ushort)Misc.CPLD_GPIO_EN, 0); // enable all drivers
         }
 
